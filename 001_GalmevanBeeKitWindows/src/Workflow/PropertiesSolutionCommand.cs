@@ -1,0 +1,33 @@
+using Galmevan.BeeKit.Business;
+using Galmevan.BeeKit.Windows.Forms;
+
+namespace Galmevan.BeeKit.Windows.Workflow
+{
+    class PropertiesSolutionCommand : ICommand
+    {
+        public PropertiesSolutionCommand()
+        {
+
+        }
+
+        #region ICommand Members
+
+        /// <summary>
+        /// True only when the property dialog closes with OK.
+        /// </summary>
+        public bool Execute()
+        {
+            BeeBuilderSolution solution = SolutionManager.Instance.Solution;
+            SolutionPropertyDialog dlg = new SolutionPropertyDialog(solution);
+            System.Windows.Forms.DialogResult result = dlg.ShowDialog();
+            if (result == System.Windows.Forms.DialogResult.OK)
+            { 
+                return true;
+            }
+
+            return false;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,33 @@
+using System.Diagnostics;
+using System.ComponentModel;
+using System.Configuration.Install;
+using Galmevan.BeeKit.Business.Properties;
+
+namespace Galmevan.BeeKit.Business
+{
+    /// <summary>
+    /// Registers two event log sources in the Application log at install time; creating sources
+    /// needs administrative rights.
+    /// </summary>
+    [RunInstaller(true)]
+    public sealed class BeeBuilderCoreInstaller : Installer
+    {
+        readonly EventLogInstaller _formsAppEventLogInstaller;
+        readonly EventLogInstaller _consoleAppEventLogInstaller;
+
+        public BeeBuilderCoreInstaller()
+        {
+            _formsAppEventLogInstaller = new EventLogInstaller();
+            _formsAppEventLogInstaller.Log = "Application";
+            _formsAppEventLogInstaller.Source = "BeeKit";
+
+            _consoleAppEventLogInstaller = new EventLogInstaller();
+            _consoleAppEventLogInstaller.Log = "Application";
+            _consoleAppEventLogInstaller.Source = "BeeKitConsole";
+
+            Installers.AddRange(new Installer[] { 
+                _formsAppEventLogInstaller, 
+                _consoleAppEventLogInstaller});
+        }
+    }
+}
