@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Configuration.Install;
@@ -28,6 +29,21 @@ namespace Galmevan.BeeKit.Business
             Installers.AddRange(new Installer[] { 
                 _formsAppEventLogInstaller, 
                 _consoleAppEventLogInstaller});
+        }
+
+        public override void Install(IDictionary stateSaver)
+        {
+            base.Install(stateSaver);
+
+            // Mono's Installer runs no child installers and its EventLogInstaller cannot install,
+            // so a source still missing here is created directly.
+            foreach (EventLogInstaller installer in new EventLogInstaller[] { _formsAppEventLogInstaller, _consoleAppEventLogInstaller })
+            {
+                if (!EventLog.SourceExists(installer.Source))
+                {
+                    EventLog.CreateEventSource(installer.Source, installer.Log);
+                }
+            }
         }
     }
 }

@@ -127,6 +127,11 @@ namespace Galmevan.BeeKit.Business
         /// <param name="projects">The projects to export.</param>
         public void Export(ReadOnlyCollection<BeeBuilderProject> projects)
         {
+            if (!IsDirectoryPrepared(Solution.SolutionPath))
+            {
+                return;
+            }
+
             ExportSolutionEventArgs eseArgs = new ExportSolutionEventArgs(Solution.SolutionPath, Solution.Name);
 
             // The same args instance is passed to both the exporting and exported events, so
@@ -164,6 +169,7 @@ namespace Galmevan.BeeKit.Business
                 }
             }
 
+            SaveSolutionAsExported();
             OnSolutionExported(eseArgs);
         }
 

@@ -10,6 +10,7 @@ namespace Galmevan.BeeKit.Console {
     using Galmevan.Utilities.Reflection;
     using Microsoft.ApplicationBlocks.ExceptionManagement;
     using SKCLNET;
+    using SKSTLibLib;
 
     /// <summary>
     /// This is the entry class for the command line interface of BeeBuilder.

@@ -1,0 +1,3 @@
+/* LED driver settings */
+#define gLedCount_c 4
+#define gLedPinTable_d 1
