@@ -190,5 +190,16 @@ namespace BeeKit.Tests
                 Assert.Equal("Project name", Assert.IsType<ValidationErrorRule>(Assert.Single(validated.Errors)).Origin);
             }
         }
+
+        [Fact]
+        public void FileHandlerWritesTextBackInTheEncodingItRead()
+        {
+            string file = Path.Combine(TestCodeBase.NewTempDirectory(), "Utf8.h");
+            File.WriteAllText(file, "/* caf\u00e9 */\n#define X 1\n", new System.Text.UTF8Encoding(true));
+            FileHandler handler = new FileHandler(file);
+            handler.WriteFileText(handler.ReadFileText().Replace("X 1", "X 2"));
+            Assert.Equal("/* caf\u00e9 */\n#define X 2\n", File.ReadAllText(file));
+            Assert.Equal(0xEF, File.ReadAllBytes(file)[0]);
+        }
     }
 }

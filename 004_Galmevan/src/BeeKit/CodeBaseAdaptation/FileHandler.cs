@@ -40,10 +40,10 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
             // another encoding if it finds a byte order mark.
             using (StreamReader reader = new StreamReader(DestinationFilename, Encoding.ASCII))
             {
-                // The encoding is recorded so a later write can reuse it. If it is read after
-                // ReadToEnd, a detected byte order mark would be taken into account.
-                CodePage = reader.CurrentEncoding.CodePage;
                 string fileText = reader.ReadToEnd();
+                // The encoding is recorded so a later write can reuse it. It is read after
+                // ReadToEnd, so a detected byte order mark is taken into account.
+                CodePage = reader.CurrentEncoding.CodePage;
                 reader.Close();
 
                 return fileText;
