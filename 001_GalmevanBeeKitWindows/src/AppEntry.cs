@@ -10,7 +10,6 @@ using Galmevan.BeeKit.Windows.Forms;
 using Galmevan.BeeKit.Windows.Properties;
 using Galmevan.BeeKit.Validation;
 
-using Galmevan.BeeKit.HelperTools.IO;
 using Galmevan.BeeKit.HelperTools.Reporting;
 using Galmevan.BeeKit.Windows.Forms.ToolStripItemHandlers;
 using Microsoft.ApplicationBlocks.ExceptionManagement;

@@ -104,11 +104,9 @@ namespace Galmevan.BeeKit.Windows.Forms
 
         private void updateCodebaseInfo(CodeBase cb)
         {
-            // OpenNew(true) replaces the current page, so repeated calls never append to earlier
-            // text. cb must not be null.
-            webBrowserGettingStarted.Document.OpenNew(true);
-            webBrowserGettingStarted.Document.Write(String.Format(Resources.GuiFormatTextWebBrowserControl, cb.GettingStartedText));
-            webBrowserGettingStarted.Refresh();
+            // Setting DocumentText replaces the current page, so repeated calls never append to
+            // earlier text. cb must not be null.
+            webBrowserGettingStarted.DocumentText = String.Format(Resources.GuiFormatTextWebBrowserControl, cb.GettingStartedText);
             
             // External editors and wizards are reloaded from the code base folder each time the
             // code base changes.
@@ -124,7 +122,15 @@ namespace Galmevan.BeeKit.Windows.Forms
             ComponentInitializer.Initialize();
 
             HandleCommandLineOptions();
-            updateCodebaseInfo(CodeBasePoolManager.Instance.GetLatestCodeBase());
+            // A user who declined to choose a code base starts with an empty start page.
+            CodeBase cb = CodeBasePoolManager.Instance.GetLatestCodeBase();
+            if (cb != null)
+            {
+                updateCodebaseInfo(cb);
+            }
+            // The start page is shown without being entered, so its Enter handler has not filled
+            // the list yet.
+            updateListViewRecentSolutions(listViewRecentSolutions);
         }
 
         public void refreshCodebaseInfo()
@@ -132,9 +138,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             // Only the start page text is refreshed here. Editors and wizards are left as they
             // were.
             CodeBase cb = CodeBasePoolManager.Instance.GetLatestCodeBase();
-            webBrowserGettingStarted.Document.OpenNew(true);
-            webBrowserGettingStarted.Document.Write(String.Format(Resources.GuiFormatTextWebBrowserControl, cb.GettingStartedText));
-            webBrowserGettingStarted.Refresh();
+            webBrowserGettingStarted.DocumentText = String.Format(Resources.GuiFormatTextWebBrowserControl, cb.GettingStartedText);
         }
 
         protected override void OnClosing(CancelEventArgs e)
@@ -212,6 +216,7 @@ namespace Galmevan.BeeKit.Windows.Forms
         private void SolutionRemoving(object sender, EventArgs e)
         {
             tabControlMainView.SelectedTab = tabPageStartPage;
+            updateListViewRecentSolutions(listViewRecentSolutions);
         }
 
         private void InitializeMenu()

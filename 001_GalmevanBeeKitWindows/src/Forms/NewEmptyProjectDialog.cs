@@ -14,7 +14,7 @@ namespace Galmevan.BeeKit.Windows.Forms
         #region Variables
 
         private IContainer components;
-        private NameAndDescription nameAndDescription;
+        protected NameAndDescription nameAndDescription;
 
         #endregion
 

@@ -124,6 +124,8 @@ namespace Galmevan.BeeKit.Windows.Forms
             // Clearing the bag alone would leave the old rows on screen.
             PropertyBag.Properties.Clear();
             PropertyGrid.SelectedObject                         = PropertyBag;
+            // Mono's grid ignores the same object assigned again; Refresh rebuilds the rows there.
+            PropertyGrid.Refresh();
         }
 
         private void SolutionExplore_ComponentEnter(object sender, ObjectEventArgs<ComponentBase> e)
@@ -141,12 +143,14 @@ namespace Galmevan.BeeKit.Windows.Forms
                 }
             }
             PropertyGrid.SelectedObject = PropertyBag;
+            PropertyGrid.Refresh();
         }
 
         private void SolutionExplore_ComponentLeave(object sender, ObjectEventArgs<ComponentBase> e)
         {
             PropertyBag.Properties.Clear();
             PropertyGrid.SelectedObject = PropertyBag;
+            PropertyGrid.Refresh();
         }
 
 
@@ -231,6 +235,7 @@ namespace Galmevan.BeeKit.Windows.Forms
                     // The enum value is passed to and from the grid as a string, as
                     // SetPropertyValue shows.
                     propSpec.EditorTypeName     = typeof(EnumPropertyEditor).AssemblyQualifiedName;
+                    propSpec.Attributes         = new Attribute[] { new TypeConverterAttribute(typeof(EnumPropertyConverter)) };
                     propSpec.DefaultValue       = cModel.ValueDefault;
                 }
                 else

@@ -12,6 +12,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
         /// </summary>
         private SolutionClosedMenuState() : base()
         {
+            ToolStripItems.Add(NewSolutionHandler.Instance);
             ToolStripItems.Add(OpenSolutionHandler.Instance);
             ToolStripItems.Add(OpenDemoSolutionHandler.Instance);
             ToolStripItems.Add(SelectCodeBaseHandler.Instance);

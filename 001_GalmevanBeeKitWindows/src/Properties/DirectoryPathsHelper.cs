@@ -1,6 +1,5 @@
 using System;
 using Galmevan.BeeKit.Windows.Properties;
-using Galmevan.BeeKit.HelperTools.IO;
 using Galmevan.BeeKit.HelperTools.Reporting;
 using Microsoft.ApplicationBlocks.ExceptionManagement;
 

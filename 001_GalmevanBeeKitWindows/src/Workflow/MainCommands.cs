@@ -1,14 +1,9 @@
 using System.Windows.Forms;
 using Galmevan.BeeKit.Windows.Properties;
 using Galmevan.BeeKit.Windows.Forms;
-using Galmevan.BeeKit.Windows.Forms.SolutionFile;
-using SKCL;
 using Microsoft.ApplicationBlocks.ExceptionManagement;
 using Galmevan.BeeKit.CodeBaseAdaptation;
 using Galmevan.BeeKit.CodeBaseAdaptation.Configuration;
-using Galmevan.BeeKit.CodeBaseAdaptation.CodeBasePoolManager;
-using Galmevan.BeeKit.Windows.Exporters;
-using Galmevan.BeeKit.Windows.TransparentControls;
 using Galmevan.BeeKit.Windows.Workflow;
 using Galmevan.BeeKit.Validation;
 

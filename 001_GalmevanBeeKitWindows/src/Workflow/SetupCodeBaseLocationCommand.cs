@@ -5,7 +5,6 @@ using Galmevan.BeeKit.Windows.Forms;
 using Galmevan.BeeKit.Windows.Properties;
 using Galmevan.BeeKit.CodeBaseAdaptation.Configuration;
 using Galmevan.BeeKit.CodeBaseAdaptation;
-using Galmevan.BeeKit.CodeBaseAdaptation.CodeBasePoolManager;
 
 namespace Galmevan.BeeKit.Windows.Workflow
 {

@@ -1,4 +1,3 @@
-using Galmevan.BeeKit.HelperTools.IO;
 using Galmevan.BeeKit.HelperTools.Reporting;
 using Galmevan.BeeKit.Windows.Properties;
 using Microsoft.ApplicationBlocks.ExceptionManagement;

@@ -1,5 +1,3 @@
-using Galmevan.BeeKit.Windows.Forms.ListViewItemHandlers;
-using Galmevan.BeeKit.Windows.Forms.TreeNodeHandlers;
 
 namespace Galmevan.BeeKit.Windows.Forms.ToolStripItemHandlers
 {

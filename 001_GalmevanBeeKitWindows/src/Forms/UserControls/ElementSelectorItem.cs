@@ -3,7 +3,7 @@ namespace Galmevan.BeeKit.Windows.Forms.UserControls
     /// <summary>
     /// Simple item class used for ElementSelector to display text in the ElementSelectors list
     /// </summary>
-    public class ElementSelectorTextItem
+    public class ElementSelectorItem
     {
         /// <summary>
         /// Name and description are fixed at construction; group, tag and enabled state may change
@@ -23,7 +23,7 @@ namespace Galmevan.BeeKit.Windows.Forms.UserControls
         /// </summary>
         /// <param name="name">name of item</param>
         /// <param name="description">description of item</param>
-        public ElementSelectorTextItem(string name, string description)
+        public ElementSelectorItem(string name, string description)
         {
             _name = name;
             _description = description;
