@@ -20,6 +20,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             // The list is filled before the handler is attached, so adding items does not run the
             // OK-button logic.
             this.FillCodeBaseVersions();
+            buttonOk.Enabled = false;
             this.componentSelector.SelectedIndexChanged += new EventHandler<EventArgs>(ComponentSelector_SelectedIndexChanged);
         }
 

@@ -59,6 +59,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             SolutionManager.Instance.SolutionRemoving += SolutionRemoving;
             TreeView.AfterSelect += TreeView_AfterSelect;
             TreeView.NodeMouseClick += TreeView_NodeMouseClick;
+            TreeView.Disposed += TreeView_Disposed;
         }
 
         #endregion
@@ -252,6 +253,15 @@ namespace Galmevan.BeeKit.Windows.Forms
                     contextMenu.Show(TreeView, e.Location);
                 }
             }
+        }
+
+        /// <summary>
+        /// The solution manager outlives the window, so its events are let go with the tree.
+        /// </summary>
+        private void TreeView_Disposed(object sender, EventArgs e)
+        {
+            SolutionManager.Instance.SolutionAdded -= SolutionAdded;
+            SolutionManager.Instance.SolutionRemoving -= SolutionRemoving;
         }
 
         #endregion

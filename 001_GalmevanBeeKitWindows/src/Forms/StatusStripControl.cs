@@ -52,9 +52,14 @@ namespace Galmevan.BeeKit.Windows.Forms
 
         /// <summary>
         /// The exporter is set from its worker thread, so the text is set on the strip's thread.
+        /// The solution manager outlives the window, so a closed window's strip is left alone.
         /// </summary>
         private void ShowText(string text)
         {
+            if (StatusStrip.IsDisposed)
+            {
+                return;
+            }
             if (StatusStrip.InvokeRequired)
             {
                 StatusStrip.Invoke(new Action<string>(ShowText), text);

@@ -74,10 +74,6 @@ namespace Galmevan.BeeKit.Windows.Forms.Wizards
                 {
                     e.Cancel = true;
                 }
-                else
-                {
-                    DirectoryPathsHelper.Instance.DefaultSolutionDirectory = DestinationPath;
-                }
             }
         }
 

@@ -54,15 +54,6 @@ namespace Galmevan.BeeKit.Windows.Forms.Wizards
         }
 
         /// <summary>
-        /// Gets the snapshot the export writes beside the solution file: the solution's file name
-        /// with the extension "exported".
-        /// </summary>
-        internal static string GetExportedSolutionFilename(BeeBuilderSolution solution)
-        {
-            return Path.Combine(solution.SolutionPath, Path.ChangeExtension(Path.GetFileName(solution.FullFilename), "exported"));
-        }
-
-        /// <summary>
         /// Leaving the first page builds a new upgrader for the chosen version, which upgrades
         /// the solution file in place, and lists the files it would overwrite.
         /// </summary>
@@ -73,7 +64,9 @@ namespace Galmevan.BeeKit.Windows.Forms.Wizards
                 return;
             }
             BeeBuilderSolution solution = SolutionManager.Instance.Solution;
-            string exportedFilename = GetExportedSolutionFilename(solution);
+            // The snapshot the export writes beside the solution file.
+            string exportedFilename = Path.ChangeExtension(solution.FullFilename, "exported");
+            // The page is kept until the upgrader is ready.
             e.Cancel = true;
             if (!File.Exists(exportedFilename))
             {
