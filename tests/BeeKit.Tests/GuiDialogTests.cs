@@ -18,82 +18,9 @@ namespace BeeKit.Tests
     /// </summary>
     public class GuiDialogTests
     {
-        /// <summary>
-        /// Runs <paramref name="run"/>, which opens modal windows. On each tick a message box is
-        /// answered with its first button and its text kept; else <paramref name="step"/> is posted
-        /// to the last opened window (so a box it opens is answered too) until it returns true. A
-        /// failing step closes its window and fails the run.
-        /// </summary>
-        internal static List<string> Drive(Action run, Func<Form, bool> step)
-        {
-            List<string> messages = new List<string>();
-            bool done = false;
-            bool busy = false;
-            Exception failure = null;
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                Form top = Application.OpenForms.Cast<Form>().LastOrDefault();
-                FieldInfo text = top == null ? null : top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (text != null)
-                {
-                    messages.Add((string)text.GetValue(top));
-                    top.Controls.OfType<Button>().First().PerformClick();
-                }
-                else if (!done && !busy && top != null && top.Visible)
-                {
-                    busy = true;
-                    top.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        try
-                        {
-                            done = step(top);
-                        }
-                        catch (Exception e)
-                        {
-                            failure = e;
-                            done = true;
-                            top.Close();
-                        }
-                        busy = false;
-                    }));
-                }
-            };
-            timer.Start();
-            try
-            {
-                run();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            if (failure != null)
-            {
-                throw new Exception("A step failed", failure);
-            }
-            return messages;
-        }
-
-        /// <summary>
-        /// The main windows of earlier tests still listen to the SolutionManager singleton: their
-        /// handlers are dropped before a new one is made.
-        /// </summary>
-        internal static void ForgetEarlierWindows()
-        {
-            foreach (FieldInfo field in typeof(SolutionManager).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-            {
-                if (typeof(Delegate).IsAssignableFrom(field.FieldType))
-                {
-                    field.SetValue(SolutionManager.Instance, null);
-                }
-            }
-        }
-
         internal static MainForm OpenDemo()
         {
-            ForgetEarlierWindows();
+            GuiTest.ForgetEarlierWindows();
             return GuiMenuTests.OpenDemo();
         }
 
@@ -112,7 +39,7 @@ namespace BeeKit.Tests
                 try
                 {
                     // Cancel keeps the solution as it was.
-                    Drive(() => Assert.False(new PropertiesSolutionCommand().Execute()), dialog =>
+                    GuiTest.Drive(() => Assert.False(new PropertiesSolutionCommand().Execute()), dialog =>
                     {
                         GuiMenuTests.Field<NameAndDescription>(dialog, "nameAndDescription").NameText = "Other";
                         ((Button)dialog.CancelButton).PerformClick();
@@ -123,7 +50,7 @@ namespace BeeKit.Tests
 
                     // A description the solution refuses keeps the dialog open with the error.
                     int step = 0;
-                    List<string> messages = Drive(() => Assert.True(new PropertiesSolutionCommand().Execute()), dialog =>
+                    List<string> messages = GuiTest.Drive(() => Assert.True(new PropertiesSolutionCommand().Execute()), dialog =>
                     {
                         NameAndDescription fields = GuiMenuTests.Field<NameAndDescription>(dialog, "nameAndDescription");
                         fields.NameText = "Lights";
@@ -138,7 +65,7 @@ namespace BeeKit.Tests
 
                     TreeView tree = GuiMenuTests.Field<TreeView>(form, "treeViewSolutionExplorer");
                     tree.SelectedNode = tree.Nodes[0].Nodes[1];
-                    Drive(() => Assert.True(new PropertiesProjectCommand().Execute()), dialog =>
+                    GuiTest.Drive(() => Assert.True(new PropertiesProjectCommand().Execute()), dialog =>
                     {
                         NameAndDescription fields = GuiMenuTests.Field<NameAndDescription>(dialog, "nameAndDescription");
                         Assert.Equal("Router", fields.NameText);
@@ -168,7 +95,7 @@ namespace BeeKit.Tests
                     TreeView tree = GuiMenuTests.Field<TreeView>(form, "treeViewSolutionExplorer");
                     tree.SelectedNode = tree.Nodes[0].Nodes[1];
                     string[] items = null;
-                    List<string> messages = Drive(() => Assert.True(new ImportPropertiesCommand().Execute()), dialog =>
+                    List<string> messages = GuiTest.Drive(() => Assert.True(new ImportPropertiesCommand().Execute()), dialog =>
                     {
                         items = ((ImportPropertiesDialog)dialog).Items.Cast<ListViewItem>()
                             .Select(i => ((BeeBuilderProject)i.Tag).Name + " " + i.Checked).ToArray();

@@ -81,7 +81,7 @@ namespace BeeKit.Tests
                     // The demo's router uses channel 30; the default is 11.
                     PropertyDescriptor channel = Select(form, 1, 1)["Channel"];
                     Assert.True(channel.CanResetValue(null));
-                    Assert.Contains("11 to 26", Assert.Single(GuiDialogTests.Drive(() => channel.SetValue(null, "99"), f => false)));
+                    Assert.Contains("11 to 26", Assert.Single(GuiTest.Drive(() => channel.SetValue(null, "99"), f => false)));
                     Assert.Equal("30", channel.GetValue(null));
 
                     PropertyGrid grid = GuiMenuTests.Field<PropertyGrid>(form, "propertyGridComponentProperties");

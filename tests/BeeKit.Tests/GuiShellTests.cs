@@ -53,24 +53,9 @@ namespace BeeKit.Tests
             return messages;
         }
 
-        /// <summary>
-        /// The program makes one main window per process; the closed windows of earlier tests
-        /// still listen to the SolutionManager singleton, so their handlers are dropped first.
-        /// </summary>
-        private static void ForgetEarlierWindows()
-        {
-            foreach (FieldInfo field in typeof(SolutionManager).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-            {
-                if (typeof(Delegate).IsAssignableFrom(field.FieldType))
-                {
-                    field.SetValue(SolutionManager.Instance, null);
-                }
-            }
-        }
-
         private static List<string> RunMainForm(string[] arguments, string answer, Func<MainForm, bool> step)
         {
-            ForgetEarlierWindows();
+            GuiTest.ForgetEarlierWindows();
             MainForm form = new MainForm(new CommandLineOptions(arguments));
             AppEntry.objMainForm = form;
             List<string> messages = Answer(form, answer, () => step(form));
@@ -93,7 +78,7 @@ namespace BeeKit.Tests
                 Answer(form, "No", () => { whenShown(form); return true; });
             };
             wait.Start();
-            ForgetEarlierWindows();
+            GuiTest.ForgetEarlierWindows();
             Assert.Equal(0, AppEntry.Run(new CommandLineOptions(new string[0])));
             wait.Dispose();
         }

@@ -37,12 +37,12 @@ namespace BeeKit.Tests
             string oldDirectory = DirectoryPathsHelper.Instance.Settings.SolutionDirectory;
             using (new TestCodeBase())
             {
-                GuiDialogTests.ForgetEarlierWindows();
+                GuiTest.ForgetEarlierWindows();
                 MainForm form = new MainForm(new CommandLineOptions(new string[0]));
                 try
                 {
                     int step = 0;
-                    List<string> messages = GuiDialogTests.Drive(() => new OpenDemoSolutionCommand().Execute(), wizard =>
+                    List<string> messages = GuiTest.Drive(() => new OpenDemoSolutionCommand().Execute(), wizard =>
                     {
                         NameAndDescription fields = GuiMenuTests.Field<NameAndDescription>(wizard, "nameAndDescription");
                         switch (step++)
@@ -82,7 +82,7 @@ namespace BeeKit.Tests
         {
             using (new TestCodeBase())
             {
-                GuiDialogTests.ForgetEarlierWindows();
+                GuiTest.ForgetEarlierWindows();
                 MainForm form = new MainForm(new CommandLineOptions(new string[0]));
                 BeeBuilderSolution solution = TestCodeBase.OpenDemo("1.0");
                 SolutionManager.Instance.Solution = solution;
@@ -92,7 +92,7 @@ namespace BeeKit.Tests
                 try
                 {
                     int step = 0;
-                    List<string> messages = GuiDialogTests.Drive(() => new UpgradeSolutionCommand().Execute(), wizard =>
+                    List<string> messages = GuiTest.Drive(() => new UpgradeSolutionCommand().Execute(), wizard =>
                     {
                         if (step++ == 0)
                         {
