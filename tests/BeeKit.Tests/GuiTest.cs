@@ -13,11 +13,11 @@ namespace BeeKit.Tests
     {
         /// <summary>
         /// Runs <paramref name="run"/>, which opens modal windows. On each tick a message box is
-        /// answered with its first button and its text kept; else <paramref name="step"/> is posted
-        /// to the last opened window (so a box it opens is answered too) until it returns true. A
-        /// failing step closes its window and fails the run.
+        /// answered with the button <paramref name="answer"/> (or its first button) and its text
+        /// kept; else <paramref name="step"/> is posted to the last opened window (so a box it opens
+        /// is answered too) until it returns true. A failing step closes its window and fails the run.
         /// </summary>
-        internal static List<string> Drive(Action run, Func<Form, bool> step)
+        internal static List<string> Drive(Action run, Func<Form, bool> step, string answer = null)
         {
             List<string> messages = new List<string>();
             bool done = false;
@@ -32,7 +32,7 @@ namespace BeeKit.Tests
                 if (text != null)
                 {
                     messages.Add((string)text.GetValue(top));
-                    top.Controls.OfType<Button>().First().PerformClick();
+                    top.Controls.OfType<Button>().First(b => answer == null || b.Text == answer).PerformClick();
                 }
                 else if (!done && !busy && top != null && top.Visible)
                 {

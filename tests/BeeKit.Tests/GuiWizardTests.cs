@@ -19,12 +19,12 @@ namespace BeeKit.Tests
     /// </summary>
     public class GuiWizardTests
     {
-        private static void Next(Form wizard)
+        internal static void Next(Form wizard)
         {
             GuiMenuTests.Field<Button>(GuiMenuTests.Field<Wizard>(wizard, "wizard"), "buttonNext").PerformClick();
         }
 
-        private static ListView List(Form wizard, string selector)
+        internal static ListView List(Form wizard, string selector)
         {
             return GuiMenuTests.Field<ListView>(GuiMenuTests.Field<ElementSelector>(wizard, selector), "listViewItems");
         }
@@ -67,6 +67,8 @@ namespace BeeKit.Tests
                     Assert.Equal(copy, solution.FullFilename);
                     Assert.Equal("Copy", solution.Name);
                     Assert.Equal("Two boards that blink their LEDs.", solution.Description);
+                    // The demo's wizard (the sample's NetworkWizard) ran on the opened copy.
+                    Assert.Equal("Coordinator board of Copy.", solution.Projects[0].Description);
                 }
                 finally
                 {

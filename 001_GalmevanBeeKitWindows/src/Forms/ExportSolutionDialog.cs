@@ -136,8 +136,10 @@ namespace Galmevan.BeeKit.Windows.Forms
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            // FormClosing reads this flag to tell an OK close from any other close.
+            // FormClosing reads this flag to tell an OK close from any other close. The button
+            // sets no DialogResult itself: Mono raises FormClosing then, before this handler.
             _OkButtonPressed = true;
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>
@@ -339,6 +341,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             // 
             // buttonOk
             // 
+            this.buttonOk.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonOk.Location = new System.Drawing.Point(241, 261);
             this.buttonOk.Click += new System.EventHandler(this.buttonOk_Click);
             // 

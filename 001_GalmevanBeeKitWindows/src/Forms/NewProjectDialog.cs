@@ -249,9 +249,9 @@ namespace Galmevan.BeeKit.Windows.Forms
         /// <param name="e">A <see cref="T:System.Windows.Forms.FormClosingEventArgs"></see> that contains the event data.</param>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            // This flag is set only by the OK button, so Cancel or the window's close box skip all
-            // checks.
-            if (_closeOnOk)
+            // Only the OK button closes with DialogResult.OK, so Cancel or the window's close box
+            // skip all checks. (Mono raises this event before the OK button's Click handler.)
+            if (DialogResult == DialogResult.OK)
             {
                 if (_dialogMode == DialogMode.NewProject || _dialogMode == DialogMode.AddProject)
                 {
@@ -263,9 +263,6 @@ namespace Galmevan.BeeKit.Windows.Forms
                     DirectoryPathsHelper.Instance.LastImportProject = fileLocation.LocationString;
                 }    
 
-                // The flag is reset before the checks. After a refused OK, the next close without
-                // OK goes through unchecked.
-                _closeOnOk = false;
                 if (string.IsNullOrEmpty(textBoxProjectName.Text))
                 {
                     UserMessage.Information(Resources.MsgProjectNameEmpty);

@@ -43,6 +43,11 @@ namespace Galmevan.BeeKit.Windows.Forms
         /// </summary>
         private bool _updating;
 
+        /// <summary>
+        /// The context menu shown last.
+        /// </summary>
+        private ContextMenuStrip _contextMenu;
+
         #endregion
 
         #region Construction
@@ -241,16 +246,22 @@ namespace Galmevan.BeeKit.Windows.Forms
 
         /// <summary>
         /// A right click selects the node and shows the context menu of the state it leads to.
+        /// The states share the handlers' items, and Mono draws an item only in the strip that
+        /// showed it until that strip lets it go: the menu shown last is emptied first.
         /// </summary>
         private void TreeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
             {
                 Select(e.Node);
-                ContextMenuStrip contextMenu = MenuStateManager.Instance.State.ContextMenu;
-                if (contextMenu != null)
+                if (_contextMenu != null)
                 {
-                    contextMenu.Show(TreeView, e.Location);
+                    _contextMenu.Items.Clear();
+                }
+                _contextMenu = MenuStateManager.Instance.State.ContextMenu;
+                if (_contextMenu != null)
+                {
+                    _contextMenu.Show(TreeView, e.Location);
                 }
             }
         }

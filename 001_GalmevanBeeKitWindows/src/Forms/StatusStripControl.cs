@@ -28,8 +28,8 @@ namespace Galmevan.BeeKit.Windows.Forms
         {
             _statusStrip = statusStrip;
 
-            SolutionManager.Instance.SolutionAdded += delegate { ShowText(SolutionText()); };
-            SolutionManager.Instance.SolutionRemoving += delegate { ShowText(NoSolutionText); };
+            SolutionManager.Instance.SolutionAdded += delegate { ShowText(SolutionText()); SolutionManager.Instance.Solution.NameChanged += Solution_NameChanged; };
+            SolutionManager.Instance.SolutionRemoving += delegate { SolutionManager.Instance.Solution.NameChanged -= Solution_NameChanged; ShowText(NoSolutionText); };
             SolutionManager.Instance.ExporterAdded += delegate { ShowText("Exporting the solution..."); };
             SolutionManager.Instance.ExporterRemoving += delegate { ShowText(SolutionText()); };
 
@@ -39,6 +39,11 @@ namespace Galmevan.BeeKit.Windows.Forms
         #endregion
 
         #region Private Methods
+
+        private void Solution_NameChanged(object sender, EventArgs e)
+        {
+            ShowText(SolutionText());
+        }
 
         private static string SolutionText()
         {

@@ -42,9 +42,8 @@ namespace Galmevan.BeeKit.Windows.Workflow
                 destFile = destFile + '.' + Resources.GuiSolutionFileExtension;
                 // An existing file with that name is overwritten without asking.
                 File.Copy(src, destFile, true);
-                new OpenSolutionCommand(destFile, oWizard.SolutionName, oWizard.SolutionDescription).Execute();
-                BeeBuilderSolution sol = SolutionManager.Instance.Solution;
-                // Checking for null covers a failed open, which leaves no current solution.
+                // A failed or cancelled open leaves the solution that was open before, if any.
+                BeeBuilderSolution sol = new OpenSolutionCommand(destFile, oWizard.SolutionName, oWizard.SolutionDescription).Execute() ? SolutionManager.Instance.Solution : null;
                 if (sol != null)
                 {
                     sol.Description = oWizard.SolutionDescription;

@@ -52,16 +52,17 @@ namespace Galmevan.BeeKit.Windows.Workflow
             if (_requestFileName && !GetSolutionFileName())
                 return false;
 
+            // A name given relative to the working directory is kept with its full path.
+            SolutionFileName = Path.GetFullPath(SolutionFileName);
             // This runs before the try block, so the remembered directory changes even if loading
             // fails later.
             DirectoryPathsHelper.Instance.SolutionDirectory = Path.GetDirectoryName(SolutionFileName);
 
             try
             {
-                // The result of closing is ignored, so the open goes ahead even if the user
-                // cancels the save prompt.
-                if (SolutionManager.Instance.HasSolution())
-                    new CloseSolutionCommand().Execute();
+                // Cancelling the save prompt keeps the open solution and stops the open.
+                if (SolutionManager.Instance.HasSolution() && !new CloseSolutionCommand().Execute())
+                    return false;
                 Cursor.Current = Cursors.WaitCursor;
 
                 BeeBuilderSolution solution = BeeBuilderSolution.Open(SolutionFileName);
