@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Configuration.Install;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -206,21 +204,36 @@ namespace BeeKit.Tests
         }
 
         [Fact]
-        public void InstallerRegistersBothEventSources()
+        public void InstallerRegistersAndRemovesBothEventSources()
         {
+            // As a user runs it: Mono's installutil, with the dll given as a relative path.
             string old = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE");
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + TestCodeBase.NewTempDirectory());
             try
             {
-                BeeBuilderCoreInstaller installer = new BeeBuilderCoreInstaller();
-                installer.Context = new InstallContext();
-                installer.Install(new Hashtable());
+                InstallUtil("Galmevan.BeeKit.dll");
                 Assert.Equal("Application", EventLog.LogNameFromSourceName("BeeKit", "."));
                 Assert.Equal("Application", EventLog.LogNameFromSourceName("BeeKitConsole", "."));
+                InstallUtil("/u Galmevan.BeeKit.dll");
+                Assert.False(EventLog.SourceExists("BeeKit"));
+                Assert.False(EventLog.SourceExists("BeeKitConsole"));
             }
             finally
             {
                 Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", old);
+            }
+        }
+
+        private static void InstallUtil(string arguments)
+        {
+            string installUtil = Path.Combine(Path.GetDirectoryName(typeof(object).Assembly.Location), "installutil.exe");
+            ProcessStartInfo start = new ProcessStartInfo("mono", installUtil + " " + arguments);
+            start.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            start.UseShellExecute = false;
+            using (Process process = Process.Start(start))
+            {
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
             }
         }
     }

@@ -259,7 +259,32 @@ namespace BeeKit.Tests
                 Field<TextBox>(dialog, "textBoxEndUserName").Text = "Ann";
                 Field<NumericUpDown>(dialog, "numericUpDownLicenseCount").Value = 3;
                 Field<ComboBox>(dialog, "comboBoxType").SelectedItem = LicenseType.FLOATING_LICENSE;
-                dialog.Save(file);
+                // OK, Cancel in the save dialog: the request stays open with its values; OK, Save: it closes.
+                int saveDialogs = 0;
+                bool clicked = false;
+                GuiTest.Drive(() => Assert.Equal(DialogResult.OK, dialog.ShowDialog()), top =>
+                {
+                    if (top == dialog)
+                    {
+                        Assert.Equal("Ann", Field<TextBox>(dialog, "textBoxEndUserName").Text);
+                        if (!clicked)
+                        {
+                            clicked = true;
+                            dialog.BeginInvoke(new MethodInvoker(Field<Button>(dialog, "buttonOk").PerformClick));
+                        }
+                        return false;
+                    }
+                    clicked = false;
+                    if (saveDialogs++ == 0)
+                    {
+                        top.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                        return false;
+                    }
+                    top.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    ((Button)top.AcceptButton).PerformClick();
+                    return true;
+                });
+                Assert.Equal(2, saveDialogs);
             }
             License license;
             using (StreamReader reader = new StreamReader(file))

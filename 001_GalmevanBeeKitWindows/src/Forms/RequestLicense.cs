@@ -80,22 +80,20 @@ namespace Galmevan.BeeKit.Windows.Forms
             dialog.OverwritePrompt = true;
             if (dialog.ShowDialog(this) != DialogResult.OK)
             {
-                DialogResult = DialogResult.None;
                 return;
             }
             try
             {
                 Save(dialog.FileName);
+                DialogResult = DialogResult.OK;
             }
             catch (IOException ex)
             {
                 UserMessage.Error(ex);
-                DialogResult = DialogResult.None;
             }
             catch (UnauthorizedAccessException ex)
             {
                 UserMessage.Error(ex);
-                DialogResult = DialogResult.None;
             }
         }
 
@@ -125,6 +123,9 @@ namespace Galmevan.BeeKit.Windows.Forms
             // 
             // buttonOk
             // 
+            // The button sets no DialogResult itself: Mono closes the dialog with it even when
+            // buttonOk_Click resets it, so the handler sets OK once the request is saved.
+            this.buttonOk.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonOk.Location = new System.Drawing.Point(256, _nextRow + 8);
             this.buttonOk.TabIndex = 100;
             this.buttonOk.Text = "Save...";

@@ -42,7 +42,8 @@ namespace Galmevan.BeeKit.Windows.Workflow
                 destFile = destFile + '.' + Resources.GuiSolutionFileExtension;
                 // An existing file with that name is overwritten without asking.
                 File.Copy(src, destFile, true);
-                // A failed or cancelled open leaves the solution that was open before, if any.
+                // Only an open that succeeds runs the wizard. A cancelled open keeps the solution that was
+                // open before; a failed load has closed it and leaves no solution.
                 BeeBuilderSolution sol = new OpenSolutionCommand(destFile, oWizard.SolutionName, oWizard.SolutionDescription).Execute() ? SolutionManager.Instance.Solution : null;
                 if (sol != null)
                 {

@@ -45,5 +45,20 @@ namespace Galmevan.BeeKit.Business
                 }
             }
         }
+
+        protected override void OnAfterUninstall(IDictionary savedState)
+        {
+            base.OnAfterUninstall(savedState);
+
+            // As in Install: Mono's installutil /u calls no Uninstall of the child installers (nor
+            // this one's), only the uninstall events, so the sources are deleted here directly.
+            foreach (EventLogInstaller installer in new EventLogInstaller[] { _formsAppEventLogInstaller, _consoleAppEventLogInstaller })
+            {
+                if (EventLog.SourceExists(installer.Source))
+                {
+                    EventLog.DeleteEventSource(installer.Source);
+                }
+            }
+        }
     }
 }
