@@ -85,7 +85,7 @@ namespace BeeKit.Tests
 
         private static T Field<T>(object owner, string name)
         {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            return GuiMenuTests.Field<T>(owner, name);
         }
 
         [Fact]

@@ -56,7 +56,6 @@ namespace Galmevan.BeeKit.Windows.Forms
             // 
             this.buttonOk.Location = new System.Drawing.Point(413, 512);
             this.buttonOk.TabIndex = 5;
-            this.buttonOk.Click += new System.EventHandler(this.buttonOk_Click);
             // 
             // notifyIcon1
             // 
@@ -254,7 +253,6 @@ namespace Galmevan.BeeKit.Windows.Forms
         private System.Windows.Forms.ListView listViewTemplates;
         private System.Windows.Forms.Label labelTemplates;
         private UserControls.CodeBaseVersion codeBaseVersion;
-        private bool _closeOnOk;
         private DialogMode _dialogMode;
 
     }

@@ -34,7 +34,6 @@ namespace Galmevan.BeeKit.Windows.Forms
             labelDescription.Text = "";
             this.buttonOk.Enabled = false;
 
-            this.buttonOk.Click += new EventHandler(buttonOk_Click);
             textBoxSolutionName.Text = new Settings().DefaultSolutionFilename;
             // If the stored default directory no longer exists, it is reset to My Documents so the
             // location box never starts on a missing folder.
@@ -236,11 +235,6 @@ namespace Galmevan.BeeKit.Windows.Forms
         void treeViewProjectTypes_AfterSelect(object sender, TreeViewEventArgs e)
         {
             UpdateTemplateView((string)treeViewProjectTypes.SelectedNode.Tag);
-        }
-
-        void buttonOk_Click(object sender, EventArgs e)
-        {
-            _closeOnOk = true;
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace Galmevan.BeeKit.Business
 
             // Mono's Installer runs no child installers and its EventLogInstaller cannot install,
             // so a source still missing here is created directly.
-            foreach (EventLogInstaller installer in new EventLogInstaller[] { _formsAppEventLogInstaller, _consoleAppEventLogInstaller })
+            foreach (EventLogInstaller installer in Installers)
             {
                 if (!EventLog.SourceExists(installer.Source))
                 {
@@ -52,7 +52,7 @@ namespace Galmevan.BeeKit.Business
 
             // As in Install: Mono's installutil /u calls no Uninstall of the child installers (nor
             // this one's), only the uninstall events, so the sources are deleted here directly.
-            foreach (EventLogInstaller installer in new EventLogInstaller[] { _formsAppEventLogInstaller, _consoleAppEventLogInstaller })
+            foreach (EventLogInstaller installer in Installers)
             {
                 if (EventLog.SourceExists(installer.Source))
                 {
