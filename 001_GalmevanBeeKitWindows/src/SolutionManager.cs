@@ -188,9 +188,9 @@ namespace Galmevan.BeeKit.Windows
             }
             // Throws if FindCodeBase returns null for the version.
             String sourceFilename = CodeBasePoolManager.Instance.FindCodeBase(version).SolutionTemplateFilename;
-            // ChangeExtension replaces anything after the last dot in the name. For example,
-            // "My.App" with "bkt" gives "My.bkt".
-            String destinationFilename = Path.Combine(location, Path.ChangeExtension(solutionName, solutionExtension));
+            // The extension is appended to the whole name. For example, "My.App" with "bkt" gives
+            // "My.App.bkt".
+            String destinationFilename = Path.Combine(location, solutionName + "." + solutionExtension);
             File.Copy(sourceFilename, destinationFilename, true);
             return destinationFilename;
         }

@@ -84,34 +84,42 @@ namespace Galmevan.BeeKit.IdeIntegration
             XslCompiledTransform xslt = new XslCompiledTransform();
 
             // In order to be able to use document() we need to load the xslt from the
-            // filesystem
-            XmlReader xsltReader = XmlReader.Create(xsltFile, null);
-            xslt.Load(xsltReader);
-            xsltReader.Close();    // XPathDocument loses the document() capabilities.
+            // filesystem (XPathDocument loses the document() capabilities), with the document
+            // function enabled.
+            using (XmlReader xsltReader = XmlReader.Create(xsltFile, null))
+            {
+                xslt.Load(xsltReader, new XsltSettings(true, false), new XmlUrlResolver());
+            }
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.NewLineChars = "\r\n";
             settings.Encoding = new UTF8Encoding();
             // The target is opened here, after the overwrite check, so a cancelled export never
             // truncates it.
             XmlWriter output = XmlWriter.Create(ideProjectFile, settings);
-            XmlDocument doc = new XmlDocument();
-            // The project node is imported into a fresh document so the stylesheet sees it as the
-            // document root.
-            XmlNode n = doc.ImportNode(project.CloneNode(true), true);
-            doc.AppendChild(n);
-            XsltArgumentList arguments = new XsltArgumentList();
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                // The project node is imported into a fresh document so the stylesheet sees it as the
+                // document root.
+                XmlNode n = doc.ImportNode(project.CloneNode(true), true);
+                doc.AppendChild(n);
+                XsltArgumentList arguments = new XsltArgumentList();
 
-            // The namespace manager comes from the source document so prefixes in include
-            // conditions resolve against its namespaces.
-            XmlNamespaceManager nsMgr = Utils.getInitializedNamespaceManager(project.OwnerDocument);
-            XsltExtensionFunctions fcnObject = new XsltExtensionFunctions(nsMgr);
-            // Stylesheets call these helpers through this namespace URI, so it must match the one
-            // declared there.
-            arguments.AddExtensionObject("http://galmevan.com/ns/beekit/tools", fcnObject);
+                // The namespace manager comes from the source document so prefixes in include
+                // conditions resolve against its namespaces.
+                XmlNamespaceManager nsMgr = Utils.getInitializedNamespaceManager(project.OwnerDocument);
+                XsltExtensionFunctions fcnObject = new XsltExtensionFunctions(nsMgr);
+                // Stylesheets call these helpers through this namespace URI, so it must match the one
+                // declared there.
+                arguments.AddExtensionObject("http://galmevan.com/ns/beekit/tools", fcnObject);
 
-            xslt.Transform(doc, arguments, output);
-            // Closing flushes the writer; without it the file may be left incomplete.
-            output.Close();
+                xslt.Transform(doc, arguments, output);
+            }
+            finally
+            {
+                // Closing flushes the writer and releases the file, also when the transform fails.
+                output.Close();
+            }
         }
         #endregion
     }

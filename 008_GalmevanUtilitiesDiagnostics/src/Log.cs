@@ -38,11 +38,11 @@ namespace Galmevan.Utilities.Diagnostics
         {
             // The event log object is created on the first fallback only, so an application whose
             // trace source never fails never opens the event log. The source name is fixed here
-            // and is not the application name.
+            // and is not the application name. The source is set before the object is published,
+            // so another thread never writes through an event log without one.
             if (eventLog == null)
             {
-                eventLog = new EventLog();
-                eventLog.Source = "Dradevel.Utilities.Diagnostics.Log";
+                eventLog = new EventLog { Source = "Dradevel.Utilities.Diagnostics.Log" };
             }
 
             // Only the write is guarded. If this method also failed, the error would reach the

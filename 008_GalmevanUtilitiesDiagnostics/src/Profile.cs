@@ -5,6 +5,7 @@ namespace Galmevan.Utilities.Diagnostics
     using System.Diagnostics;
     using System.Reflection;
     using System.Text;
+    using System.Threading;
 
     /// <summary>
     /// Tracing and debugging helper methods for profiling methods.
@@ -25,9 +26,9 @@ namespace Galmevan.Utilities.Diagnostics
         private const int SkipFrames = 3;
 
         /// <summary>
-        /// Profile stack. Used for calculating execution durations.
+        /// Profile stack, one per thread. Used for calculating execution durations.
         /// </summary>
-        private static readonly Stack<EnterMethodInfo> _stack = new Stack<EnterMethodInfo>();
+        private static readonly ThreadLocal<Stack<EnterMethodInfo>> _stack = new ThreadLocal<Stack<EnterMethodInfo>>(() => new Stack<EnterMethodInfo>());
 
         /// <summary>
         /// Profile entering a method.
@@ -68,7 +69,7 @@ namespace Galmevan.Utilities.Diagnostics
                 // the profiled method spent in nested profiled calls.
                 EnterMethodInfo enter = new EnterMethodInfo(methodFullName, DateTime.Now);
 
-                _stack.Push(enter);
+                _stack.Value.Push(enter);
 
                 sb.AppendFormat("Entering -> {0}  at", methodFullName);
             }
@@ -76,12 +77,12 @@ namespace Galmevan.Utilities.Diagnostics
             {
                 // Leave without a matching Enter is reported as an exception rather than ignored,
                 // so unbalanced profiling shows up immediately.
-                if (_stack.Count == 0)
+                if (_stack.Value.Count == 0)
                 {
                     throw new InvalidOperationException("Leave was called without Enter.");
                 }
 
-                EnterMethodInfo enter = _stack.Pop();
+                EnterMethodInfo enter = _stack.Value.Pop();
 
                 // Pairs are matched by the full method string, so Enter and Leave must be called
                 // from the same method, including the same overload.
@@ -135,11 +136,11 @@ namespace Galmevan.Utilities.Diagnostics
         }
 
         /// <summary>
-        /// Gets the current stack count.
+        /// Gets the current thread's stack count.
         /// </summary>
         public static int StackCount
         {
-            get { return _stack.Count; }
+            get { return _stack.Value.Count; }
         }
 
         /// <summary>

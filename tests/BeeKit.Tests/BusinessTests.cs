@@ -7,6 +7,7 @@ using Galmevan.BeeKit.Business;
 using Galmevan.BeeKit.CodeBaseAdaptation;
 using Galmevan.BeeKit.CodeBaseAdaptation.Interfaces;
 using Galmevan.BeeKit.CodeBaseAdaptation.Upgrade;
+using Galmevan.BeeKit.IdeIntegration;
 using Xunit;
 
 namespace BeeKit.Tests
@@ -33,6 +34,8 @@ namespace BeeKit.Tests
             {
                 BeeBuilderSolution solution = TestCodeBase.OpenDemo("1.0");
                 ((BooleanProperty)TestCodeBase.Property(solution.Projects[1], "gLedPinTable_d")).Value = false;
+                // A dotted project name is kept whole in its IDE file's name.
+                solution.Projects[1].Name = "Router.B";
                 SolutionDirectoryExporter exporter = new SolutionDirectoryExporter(solution);
 
                 // The solution folder exists: with nobody to answer, or a refusal, nothing is exported.
@@ -47,12 +50,18 @@ namespace BeeKit.Tests
                 string radio = File.ReadAllText(Exported(solution, "Coordinator", "Source/Radio.h"));
                 Assert.Contains("#define gChannel_c 15\n", radio);
                 Assert.Contains("#define gPanId_c 0x1AAA\n", radio);
-                Assert.Contains("#define gLedPinTable_d 0\n", File.ReadAllText(Exported(solution, "Router", "Source/Led.h")));
+                Assert.Contains("#define gLedPinTable_d 0\n", File.ReadAllText(Exported(solution, "Router.B", "Source/Led.h")));
                 Assert.Contains("/* BEGIN LED_PINS */\n  { PORTA, 2 },\n  { PORTA, 3 },\n/* END LED_PINS */",
                     File.ReadAllText(Exported(solution, "Coordinator", "Source/LedPins.c")));
                 Assert.Contains("Source/LedPins.c", File.ReadAllText(Exported(solution, "Coordinator", "Coordinator.xml")));
-                Assert.DoesNotContain("Source/LedPins.c", File.ReadAllText(Exported(solution, "Router", "Router.xml")));
+                Assert.DoesNotContain("Source/LedPins.c", File.ReadAllText(Exported(solution, "Router.B", "Router.B.xml")));
                 Assert.Equal(2, BeeBuilderSolution.Open(Path.ChangeExtension(solution.FullFilename, "exported")).Projects.Count);
+
+                // The IDE stylesheet may read files through document().
+                string xslt = Path.Combine(TestCodeBase.NewTempDirectory(), "Ide.xslt"), ide = xslt + ".xml";
+                File.WriteAllText(xslt, "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\"><ide><xsl:value-of select=\"count(document('')/*)\"/></ide></xsl:template></xsl:stylesheet>");
+                new IdeProjectCreator().ExportToIdeProject(solution.Projects[0].ProjectXml, xslt, ide);
+                Assert.Contains("<ide>1</ide>", File.ReadAllText(ide));
 
                 // A destination outside the project folder is refused.
                 string outside = Path.Combine(TestCodeBase.NewTempDirectory(), "Outside.bksln");
@@ -99,6 +108,11 @@ namespace BeeKit.Tests
                 Assert.Equal("40", invalid.ImportedValue);
                 Assert.Same(channel, invalid.Property);
                 Assert.Equal("11", channel.Value);
+
+                // Counting alone changes no value, not even one that the file holds in a wrong format.
+                File.WriteAllText(radio, File.ReadAllText(radio).Replace("0x2BBB", "2BBB"));
+                importer.Import(false);
+                Assert.Equal("2BBB", ((IValueProperty)TestCodeBase.Property(project, "gPanId_c")).Value);
             }
         }
 

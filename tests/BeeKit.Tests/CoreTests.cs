@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -9,6 +10,8 @@ using Galmevan.BeeKit.CodeBaseAdaptation;
 using Galmevan.BeeKit.CodeBaseAdaptation.Interfaces;
 using Galmevan.BeeKit.CodeBaseAdaption;
 using Galmevan.BeeKit.Validation;
+using Galmevan.Utilities.Configuration;
+using Microsoft.Win32;
 using Xunit;
 
 namespace BeeKit.Tests
@@ -200,6 +203,34 @@ namespace BeeKit.Tests
             handler.WriteFileText(handler.ReadFileText().Replace("X 1", "X 2"));
             Assert.Equal("/* caf\u00e9 */\n#define X 2\n", File.ReadAllText(file));
             Assert.Equal(0xEF, File.ReadAllBytes(file)[0]);
+        }
+
+        /// <summary>A typed setting kept by the registry provider under a key of the tests' own.</summary>
+        [SettingsProvider(typeof(RegistrySettingsProvider))]
+        private sealed class TypedSettings : ApplicationSettingsBase
+        {
+            [UserScopedSetting, DefaultSettingValue("False"), RegistrySettingsProvider.RegistryLocationSetting(@"Galmevan Semiconductor\BeeKit.Tests")]
+            public bool Flag
+            {
+                get { return (bool)this["Flag"]; }
+                set { this["Flag"] = value; }
+            }
+        }
+
+        [Fact]
+        public void RegistrySettingsAreReadBackInTheirOwnType()
+        {
+            try
+            {
+                TypedSettings settings = new TypedSettings();
+                settings.Flag = true;
+                settings.Save();
+                Assert.True(new TypedSettings().Flag);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\Galmevan Semiconductor\BeeKit.Tests", false);
+            }
         }
     }
 }

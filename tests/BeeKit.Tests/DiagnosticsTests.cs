@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using Galmevan.Utilities.Diagnostics;
 using Xunit;
 
@@ -74,6 +75,13 @@ namespace BeeKit.Tests
             int depth = Profile.StackCount;
             Outer();
             Assert.Equal(depth, Profile.StackCount);
+
+            // Each thread pairs its own calls: an Enter on another thread in between changes nothing here.
+            Profile.Enter();
+            Thread other = new Thread(EnterOnly);
+            other.Start();
+            other.Join();
+            Profile.Leave();
 
             Assert.Throws<InvalidOperationException>(() => LeaveOnly());
 

@@ -57,7 +57,10 @@ namespace BeeKit.Tests
                 try
                 {
                     // The sample wizard joins the Router template to the demo's network (channel 15).
+                    // Adding a project leaves the stored folder for new solutions as it was.
+                    DirectoryPathsHelper.Instance.DefaultSolutionDirectory = solution.SolutionPath;
                     GuiTest.Drive(() => Assert.True(new NewProjectWizardCommand().Execute()), dialog => { PickTemplate(dialog, "Router", "Relay"); return true; });
+                    Assert.Equal(solution.SolutionPath, DirectoryPathsHelper.Instance.DefaultSolutionDirectory);
                     Assert.Equal("Relay", solution.Projects[2].Name);
                     Assert.Equal("Relay board of LED demo.", solution.Projects[2].Description);
                     Assert.Equal("15", Value(solution.Projects[2], "gChannel_c"));

@@ -71,10 +71,11 @@ namespace Galmevan.BeeKit.Windows.Forms
                 if (tempMessage.Length > 0)
                 {
                     DialogResult dr = UserMessage.Warning(string.Format(Galmevan.BeeKit.Windows.Properties.Resources.MsgAlreadyExportedProject, tempMessage));
-                    // Any answer but Yes returns without starting the export and without setting
-                    // e.Cancel.
+                    // Any answer but Yes returns without starting the export; a close while the
+                    // export runs is still refused.
                     if (dr != DialogResult.Yes)
                     {
+                        e.Cancel = _exportRunning;
                         return;
                     }
                 }

@@ -436,6 +436,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             // FocusedItem.Tag must hold a ValidationErrorBaseType, otherwise the cast throws.
             errorListDialog.display((ValidationErrorBaseType) (listViewErrorList.FocusedItem.Tag));
             errorListDialog.ShowDialog();
+            errorListDialog.Dispose();
         }
 
         private void splitContainerStartPage_Panel2_Paint(object sender, PaintEventArgs e)
@@ -448,6 +449,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             LinearGradientMode mode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             LinearGradientBrush gradientBrush = new LinearGradientBrush(gradientRectangle, start, end, mode);
             e.Graphics.FillRectangle(gradientBrush, gradientRectangle);
+            gradientBrush.Dispose();
         }
 
         /// <summary>
@@ -488,6 +490,8 @@ namespace Galmevan.BeeKit.Windows.Forms
             GraphicsPath gpIn = CreateRoundedPath(gbInnerRect);
             e.Graphics.FillPath(SystemBrushes.Window, gpIn);
             e.Graphics.DrawString((sender as GroupBox).Text, (sender as GroupBox).Font, SystemBrushes.Window, 12, 3);
+            gpOut.Dispose();
+            gpIn.Dispose();
         }
         
         private void treeViewSolutionExplorer_Enter(object sender, EventArgs e)

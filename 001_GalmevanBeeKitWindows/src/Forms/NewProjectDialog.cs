@@ -247,7 +247,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             // skip all checks. (Mono raises this event before the OK button's Click handler.)
             if (DialogResult == DialogResult.OK)
             {
-                if (_dialogMode == DialogMode.NewProject || _dialogMode == DialogMode.AddProject)
+                if (_dialogMode == DialogMode.NewProject)
                 {
                     DirectoryPathsHelper.Instance.DefaultSolutionDirectory = fileLocation.LocationString;
                 }
@@ -315,12 +315,12 @@ namespace Galmevan.BeeKit.Windows.Forms
         #region properties
         /// <summary>
         /// This builds location, then a folder named after the solution, then the solution name
-        /// with its extension replaced by the solution extension. For example, "C:\Work" with
-        /// "Demo" gives "C:\Work\Demo\Demo" plus that extension.
+        /// with the solution extension appended. For example, "C:\Work" with "Demo" gives
+        /// "C:\Work\Demo\Demo" plus that extension.
         /// </summary>
         internal string FilePath
         {
-            get { return Path.Combine(Path.Combine(this.fileLocation.LocationString, this.SolutionName), Path.ChangeExtension(this.textBoxSolutionName.Text, Resources.GuiSolutionFileExtension)); }
+            get { return Path.Combine(Path.Combine(this.fileLocation.LocationString, this.SolutionName), this.textBoxSolutionName.Text + "." + Resources.GuiSolutionFileExtension); }
         }
 
         internal string LocationPath

@@ -37,9 +37,7 @@
                       UserMessage.Information(Properties.Resources.MsgFileNameEmpty);
                       e.Cancel = true;
                   }
-
-                  FileInfo file = new FileInfo(FilePath);
-                  if (file.Exists)
+                  else if (new FileInfo(FilePath).Exists)
                   {
                       // Any answer other than Yes keeps the dialog open.
                       if (UserMessage.Warning(string.Format(Properties.Resources.MsgFileExistsOverride,nameAndDescription.NameText)) != DialogResult.Yes)
@@ -56,8 +54,8 @@
 
           internal string FilePath
           {
-              // ChangeExtension replaces an existing extension, so a name like "a.b" loses ".b".
-              get { return Path.Combine(fileLocation.LocationString, Path.ChangeExtension(nameAndDescription.NameText, Resources.GuiSolutionFileExtension)); }
+              // The extension is appended, so a name like "a.b" keeps ".b".
+              get { return Path.Combine(fileLocation.LocationString, nameAndDescription.NameText + "." + Resources.GuiSolutionFileExtension); }
           }
 
           internal string SolutionName

@@ -9,8 +9,8 @@ namespace Galmevan.BeeKit.Windows.Workflow
         #region ICommand Members
 
         /// <summary>
-        /// Assumes a solution is loaded; returns false only when the user cancels at the save
-        /// prompt.
+        /// Assumes a solution is loaded; returns false when the user cancels at the save prompt
+        /// or the save does not succeed, and the solution then stays open.
         /// </summary>
         public bool Execute()
         {
@@ -23,9 +23,10 @@ namespace Galmevan.BeeKit.Windows.Workflow
 
                 if (result == System.Windows.Forms.DialogResult.Yes)
                 {
-                    // The save result is not checked; the solution is cleared afterwards in any
-                    // case.
-                    new SaveSolutionCommand().Execute();
+                    if (!new SaveSolutionCommand().Execute())
+                    {
+                        return false;
+                    }
                 }
                 else if (result == System.Windows.Forms.DialogResult.Cancel)
                 {

@@ -18,21 +18,24 @@ namespace Galmevan.BeeKit.Windows.Workflow
         public static void ShowAboutBox()
         {
             AboutBox about = new AboutBox();
-            // Each call creates a fresh dialog and blocks until it closes; the form is not
-            // disposed here.
+            // Each call creates a fresh dialog and blocks until it closes; the form is then
+            // disposed.
             about.ShowDialog();
+            about.Dispose();
         }
 
         public static void ShowRequestLicenseBox()
         {
             RequestLicense requestLicense = new RequestLicense();
             requestLicense.ShowDialog();
+            requestLicense.Dispose();
         }
 
         public static void ShowManualFileUpgradeDialog()
         {
             ManualFileUpgradeDialog dlg = new ManualFileUpgradeDialog();
             dlg.ShowDialog();
+            dlg.Dispose();
         }
     }
 }

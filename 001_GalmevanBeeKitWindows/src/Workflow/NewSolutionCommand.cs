@@ -38,6 +38,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
                 {
                     BeeBuilderProject project = dialog.SelectedProject;
                     project.Name = dialog.ProjectName;
+                    dialog.Dispose();
 
                     WizardManager.Instance.RunWizard(project);
 
@@ -45,6 +46,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
                     return (new SaveSolutionCommand().Execute());
                 }
             }
+            dialog.Dispose();
             return false;
         }        
     }

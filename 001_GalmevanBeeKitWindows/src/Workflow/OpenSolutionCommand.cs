@@ -133,6 +133,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
                         }
                     }
                 }
+                dialog.Dispose();
 
 
                 MenuStates.MenuStateManager.Instance.State.SolutionOpened();
@@ -192,9 +193,11 @@ namespace Galmevan.BeeKit.Windows.Workflow
             if (result == DialogResult.OK)
             {
                 SolutionFileName = dialog.FileName;
+                dialog.Dispose();
                 return true;
             }
 
+            dialog.Dispose();
             return false;
         }
 

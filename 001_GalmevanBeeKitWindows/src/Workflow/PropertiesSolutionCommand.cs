@@ -20,6 +20,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
             BeeBuilderSolution solution = SolutionManager.Instance.Solution;
             SolutionPropertyDialog dlg = new SolutionPropertyDialog(solution);
             System.Windows.Forms.DialogResult result = dlg.ShowDialog();
+            dlg.Dispose();
             if (result == System.Windows.Forms.DialogResult.OK)
             { 
                 return true;

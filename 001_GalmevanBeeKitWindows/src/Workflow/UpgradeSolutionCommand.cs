@@ -49,6 +49,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
                     SolutionManager.Instance.Solution = newSolution;
                     MenuStates.MenuStateManager.Instance.State.SolutionOpened();   
                 }
+                wizard.Dispose();
                 return false;
         }
 

@@ -243,7 +243,12 @@ namespace Galmevan.BeeKit.Business
                 _wizardName = rootNode.Attributes["wizard"];
 
                 // Cleared because Deserialize also runs after Upgrade on the replaced document.
-                // Without this the project list would keep entries from the old document.
+                // Without this the project list would keep entries from the old document, which
+                // are disposed first.
+                foreach (BeeBuilderProject project in _projects)
+                {
+                    project.Dispose();
+                }
                 _projects.Clear();
 
                 ProjectsElement = (XmlElement) rootNode.SelectSingleNode("./ns:projects", nsmgr);
@@ -343,9 +348,10 @@ namespace Galmevan.BeeKit.Business
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             settings.CloseOutput = true;
-            XmlWriter writer = XmlWriter.Create(FullFilename, settings);
-            SolutionXml.Save(writer);
-            writer.Close();
+            using (XmlWriter writer = XmlWriter.Create(FullFilename, settings))
+            {
+                SolutionXml.Save(writer);
+            }
 
             // Make sure IsDirty is false
             IsDirty = false;
@@ -383,7 +389,7 @@ namespace Galmevan.BeeKit.Business
 			SolutionXml = loader.LoadXml(CodeBasePoolManager.Instance.SolutionUpgrader.TransformSolutionString(upgradeFileInfo,SolutionXml),CodeBase.Validator.SchemaSet);
 			
 			// Rebuilds the project list from the upgraded document; the earlier project objects
-			// are no longer in the list.
+			// are disposed and no longer in the list.
 			Deserialize();
 			
 			SolutionUpgratedEventArgs args = new SolutionUpgratedEventArgs(upgradeFileInfo.FromVersion.VersionString,upgradeFileInfo.ToVersion.VersionString,true);

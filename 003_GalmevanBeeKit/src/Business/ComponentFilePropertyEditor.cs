@@ -115,7 +115,7 @@ namespace Galmevan.BeeKit.Business
                     {
                         Regex exportRegEx = RegularExpression.CreateRegex(p);
                         paramSourceText = exportRegEx.Replace(paramSourceText,
-                            p.ValueToFormat(p.Value));
+                            p.ValueToFormat(p.Value).Replace("$", "$$"));
                         propertyExported = true;
                     }
                 }
@@ -124,7 +124,7 @@ namespace Galmevan.BeeKit.Business
                     EnumProperty p = (EnumProperty)property;
                     Regex exportRegEx = RegularExpression.CreateRegex(p);
                     paramSourceText = exportRegEx.Replace(paramSourceText,
-                        p.ValueToFormat(p.Value));
+                        p.ValueToFormat(p.Value).Replace("$", "$$"));
                     propertyExported = true;
                 }
             }
@@ -177,7 +177,10 @@ namespace Galmevan.BeeKit.Business
                             }
                             catch (Exception)
                             {
-                                ((ComponentPropertyBase)p).Reset();
+                                if (updateProject)
+                                {
+                                    ((ComponentPropertyBase)p).Reset();
+                                }
                                 OnInvalidValue(new InvalidValueEventArgs(
                                     p, importedValue, FileHandler.DestinationFilename));
                             }
@@ -211,7 +214,10 @@ namespace Galmevan.BeeKit.Business
                             }
                             catch (Exception)
                             {
-                                p.Reset();
+                                if (updateProject)
+                                {
+                                    p.Reset();
+                                }
                                 OnInvalidValue(new InvalidValueEventArgs(
                                     p, importedValue, FileHandler.DestinationFilename));
                             }

@@ -256,8 +256,8 @@ namespace Galmevan.BeeKit.Business
 
         static string BuildValidIdeProjectFilename(BeeBuilderProject project, string projectDirectory)
         {
-            //correcting any invalid path chars in the project name
-            string filteredName = project.Name.Trim(Path.GetInvalidFileNameChars());
+            //correcting any invalid path chars in the project name; only its last part names the file
+            string filteredName = Path.GetFileName(project.Name.Trim(Path.GetInvalidFileNameChars()));
 
             if (string.IsNullOrEmpty(filteredName))
             {
@@ -267,7 +267,7 @@ namespace Galmevan.BeeKit.Business
             }
 
             //generate filename of the exported IDE project file
-            filteredName = Path.ChangeExtension(filteredName, ".xml");
+            filteredName = filteredName + ".xml";
             return Path.Combine(projectDirectory, filteredName);
         }
 

@@ -127,6 +127,7 @@ namespace Galmevan.BeeKit.Windows.Forms.UserControls
             {
                 CodeBaseInfo = scbvd.SelectedCodeBaseInfo;
             }
+            scbvd.Dispose();
         }
 
         protected virtual void OnCodeVersionChanged() 

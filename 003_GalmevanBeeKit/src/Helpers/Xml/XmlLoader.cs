@@ -19,7 +19,7 @@ namespace Galmevan.BeeKit.Helpers.Xml
 
       public bool IsValid
       {
-         // Only meaningful after a load; warnings count as errors here too.
+         // Only meaningful after a load, and about the last one; warnings count as errors here too.
          get { return _errors.Count == 0; }
       }
 
@@ -37,6 +37,7 @@ namespace Galmevan.BeeKit.Helpers.Xml
             throw new FileNotFoundException("File does not exist.", filename);
          }
          XmlDocument xml = new XmlDocument();
+         _errors.Clear();
 
          try
          {
@@ -61,6 +62,7 @@ namespace Galmevan.BeeKit.Helpers.Xml
       public XmlDocument LoadXml(string xml, XmlSchemaSet schemaCache)
       {
          XmlDocument document = new XmlDocument();
+         _errors.Clear();
 
          using (StringReader sReader = new StringReader(xml))
          {

@@ -95,9 +95,9 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
             if (!String.IsNullOrEmpty(Expression))
             {
                 Regex expression = RegularExpression.CreateRegex(this);
-                // The transformation output is used as a replacement pattern, so any "$" sequences
-                // in it are read as substitutions.
-                replacedFileText = expression.Replace(replacedFileText, TransformComponentXml());
+                // The transformation output is inserted as it is: its "$" signs are escaped so they
+                // are not read as substitutions.
+                replacedFileText = expression.Replace(replacedFileText, TransformComponentXml().Replace("$", "$$"));
             }
 
             // Writing only when the text has changed leaves untouched files with their timestamps

@@ -79,10 +79,10 @@ namespace Galmevan.Utilities.Configuration
                 // null when the key itself does not exist.
                 object retrievedValue = Registry.GetValue(key, setting.Name, setting.DefaultValue);
                 // A null result leaves the value unset, so SettingsPropertyValue falls back to its
-                // own default.
+                // own default. The stored text is converted to the setting's type when it is read.
                 if (retrievedValue != null)
                 {
-                    value.PropertyValue = retrievedValue;
+                    value.SerializedValue = retrievedValue.ToString();
                 }
             }
            
