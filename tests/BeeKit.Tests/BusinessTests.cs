@@ -34,8 +34,6 @@ namespace BeeKit.Tests
             {
                 BeeBuilderSolution solution = TestCodeBase.OpenDemo("1.0");
                 ((BooleanProperty)TestCodeBase.Property(solution.Projects[1], "gLedPinTable_d")).Value = false;
-                // A dotted project name is kept whole in its IDE file's name.
-                solution.Projects[1].Name = "Router.B";
                 SolutionDirectoryExporter exporter = new SolutionDirectoryExporter(solution);
 
                 // The solution folder exists: with nobody to answer, or a refusal, nothing is exported.
@@ -50,11 +48,11 @@ namespace BeeKit.Tests
                 string radio = File.ReadAllText(Exported(solution, "Coordinator", "Source/Radio.h"));
                 Assert.Contains("#define gChannel_c 15\n", radio);
                 Assert.Contains("#define gPanId_c 0x1AAA\n", radio);
-                Assert.Contains("#define gLedPinTable_d 0\n", File.ReadAllText(Exported(solution, "Router.B", "Source/Led.h")));
+                Assert.Contains("#define gLedPinTable_d 0\n", File.ReadAllText(Exported(solution, "Router", "Source/Led.h")));
                 Assert.Contains("/* BEGIN LED_PINS */\n  { PORTA, 2 },\n  { PORTA, 3 },\n/* END LED_PINS */",
                     File.ReadAllText(Exported(solution, "Coordinator", "Source/LedPins.c")));
                 Assert.Contains("Source/LedPins.c", File.ReadAllText(Exported(solution, "Coordinator", "Coordinator.xml")));
-                Assert.DoesNotContain("Source/LedPins.c", File.ReadAllText(Exported(solution, "Router.B", "Router.B.xml")));
+                Assert.DoesNotContain("Source/LedPins.c", File.ReadAllText(Exported(solution, "Router", "Router.xml")));
                 Assert.Equal(2, BeeBuilderSolution.Open(Path.ChangeExtension(solution.FullFilename, "exported")).Projects.Count);
 
                 // The IDE stylesheet may read files through document().

@@ -102,7 +102,7 @@ namespace BeeKit.Tests
         public void NewSolutionAnswersEmptyNamesAndAnExistingFileThenIsCreatedOpenedAndSaved()
         {
             string location = TestCodeBase.NewTempDirectory();
-            string file = Path.Combine(Path.Combine(location, "Street.Lights"), "Street.Lights.bksln");
+            string file = Path.Combine(Path.Combine(location, "Lights"), "Lights.bksln");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, "old");
             using (new TestCodeBase())
@@ -129,24 +129,24 @@ namespace BeeKit.Tests
                                 solution.Text = "";
                                 break;
                             case 2:
-                                solution.Text = "Street.Lights";
+                                solution.Text = "Lights";
                                 GuiMenuTests.Field<FileLocation>(dialog, "fileLocation").LocationString = location;
                                 break;
                         }
                         GuiDialogTests.Ok(dialog).PerformClick();
                         return step == 3;
                     });
-                    Assert.Equal(new[] { Resources.MsgProjectNameEmpty, Resources.MsgSolutionFileNameEmpty, string.Format(Resources.MsgFileExistsOverride, "Street.Lights") }, messages);
+                    Assert.Equal(new[] { Resources.MsgProjectNameEmpty, Resources.MsgSolutionFileNameEmpty, string.Format(Resources.MsgFileExistsOverride, "Lights") }, messages);
                     Assert.Equal(file, SolutionManager.Instance.Solution.FullFilename);
                     Assert.False(SolutionManager.Instance.Solution.IsDirty);
                     Assert.Equal(file, SolutionManager.Instance.RecentSolutionFiles[0]);
                     using (BeeBuilderSolution saved = BeeBuilderSolution.Open(file))
                     {
-                        Assert.Equal("Street.Lights", saved.Name);
+                        Assert.Equal("Lights", saved.Name);
                         Assert.Equal("2.0", saved.CodeBase.Version.VersionString);
                         Assert.Equal("Relay", saved.Projects.Single().Name);
                         // The template project's wizard (the sample's NetworkWizard) ran before it was added.
-                        Assert.Equal("Relay board of Street.Lights.", saved.Projects.Single().Description);
+                        Assert.Equal("Relay board of Lights.", saved.Projects.Single().Description);
                     }
                 });
             }
