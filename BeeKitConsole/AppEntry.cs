@@ -23,8 +23,7 @@ namespace Galmevan.BeeKit.Console {
         /// <returns>Returns the constant from AppEntry.ExecutionResult enumeration indicating whether command line execution worked, didn't work, or an unhandled exception occurred.</returns>
         [STAThread]
         public static int Main(string[] arguments) {
-            CommandLineOptions cmdOptions = new CommandLineOptions(arguments);
-            return Run(cmdOptions);
+            return Run(new CommandLineOptions(arguments));
         }
         public static SKCLNET.LFile lFile2;
 
