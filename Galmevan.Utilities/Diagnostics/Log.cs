@@ -34,7 +34,7 @@ namespace Galmevan.Utilities.Diagnostics
         /// </summary>
         /// <param name="shortDescription">Short description of exception source.</param>
         /// <param name="e">Exception to write.</param>
-        public static void WriteExceptionToEApplicationEventLog(string shortDescription, Exception e)
+        public static void WriteExceptionToApplicationEventLog(string shortDescription, Exception e)
         {
             // The event log object is created on the first fallback only, so an application whose
             // trace source never fails never opens the event log. The source name is fixed here
@@ -105,7 +105,7 @@ namespace Galmevan.Utilities.Diagnostics
             {
                 // The fallback text repeats the level, id and message, so the event log entry
                 // shows what was lost.
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Critical.ToString(), id, message), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Critical.ToString(), id, message), e);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Galmevan.Utilities.Diagnostics
             {
                 // Only the level and the default id are written here. The format and args do not
                 // appear in the fallback entry.
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Critical.ToString(), IdNotSpecified, ""), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Critical.ToString(), IdNotSpecified, ""), e);
             }
         }
 
@@ -162,7 +162,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Error.ToString(), id, message), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Error.ToString(), id, message), e);
             }
         }
 
@@ -182,7 +182,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Error.ToString(), IdNotSpecified, ""), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Error.ToString(), IdNotSpecified, ""), e);
             }
         }
 
@@ -213,7 +213,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Warning.ToString(), id, message), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Warning.ToString(), id, message), e);
             }
         }
 
@@ -231,7 +231,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Warning.ToString(), IdNotSpecified, ""), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Warning.ToString(), IdNotSpecified, ""), e);
             }
         }
 
@@ -262,7 +262,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Information.ToString(), id, message), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Information.ToString(), id, message), e);
             }
         }
         
@@ -280,7 +280,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Information.ToString(), IdNotSpecified, ""), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Information.ToString(), IdNotSpecified, ""), e);
             }
         }
 
@@ -312,7 +312,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Verbose.ToString(), id, message), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Verbose.ToString(), id, message), e);
             }
         }
         
@@ -330,7 +330,7 @@ namespace Galmevan.Utilities.Diagnostics
             }
             catch (Exception e)
             {
-                WriteExceptionToEApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Verbose.ToString(), IdNotSpecified, ""), e);
+                WriteExceptionToApplicationEventLog(string.Format("({0}) id:{1}, message {2}", TraceEventType.Verbose.ToString(), IdNotSpecified, ""), e);
             }
         }
 
