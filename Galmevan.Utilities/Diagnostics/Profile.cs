@@ -67,9 +67,7 @@ namespace Galmevan.Utilities.Diagnostics
             {
                 // DateTime.Now is recorded at push time. The duration therefore includes any time
                 // the profiled method spent in nested profiled calls.
-                EnterMethodInfo enter = new EnterMethodInfo(methodFullName, DateTime.Now);
-
-                _stack.Value.Push(enter);
+                _stack.Value.Push(new EnterMethodInfo(methodFullName, DateTime.Now));
 
                 sb.AppendFormat("Entering -> {0}  at", methodFullName);
             }
@@ -130,9 +128,7 @@ namespace Galmevan.Utilities.Diagnostics
             // The true argument requests file and line information, which BuildMethodString does
             // not need but the trace line does.
             StackTrace trace = new StackTrace(SkipFrames, true);
-            StackFrame frame = trace.GetFrame(0);
-
-            return frame;
+            return trace.GetFrame(0);
         }
 
         /// <summary>
