@@ -101,8 +101,7 @@ namespace Galmevan.BeeKit.IdeIntegration
                 XmlDocument doc = new XmlDocument();
                 // The project node is imported into a fresh document so the stylesheet sees it as the
                 // document root.
-                XmlNode n = doc.ImportNode(project.CloneNode(true), true);
-                doc.AppendChild(n);
+                doc.AppendChild(doc.ImportNode(project.CloneNode(true), true));
                 XsltArgumentList arguments = new XsltArgumentList();
 
                 // The namespace manager comes from the source document so prefixes in include

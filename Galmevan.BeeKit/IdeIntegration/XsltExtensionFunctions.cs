@@ -45,8 +45,7 @@ namespace Galmevan.BeeKit.IdeIntegration
                 Object exprObj = (Object)nav.Evaluate(cond, nsMgr);
                 if (exprObj is System.Boolean)
                 {
-                    Boolean b = ((System.Boolean)exprObj);
-                    return b;
+                    return (System.Boolean)exprObj;
                 }
                 else if (exprObj is XPathNodeIterator)
                 {
