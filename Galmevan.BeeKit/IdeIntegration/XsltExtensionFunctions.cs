@@ -42,7 +42,7 @@ namespace Galmevan.BeeKit.IdeIntegration
                 XPathNavigator nav = ni.Current.CreateNavigator();
                 // The expression is evaluated with the context node as its starting point, so
                 // relative paths start from the element carrying the attribute.
-                Object exprObj = (Object)nav.Evaluate(cond, nsMgr);
+                Object exprObj = nav.Evaluate(cond, nsMgr);
                 if (exprObj is System.Boolean)
                 {
                     return (System.Boolean)exprObj;
