@@ -110,13 +110,13 @@ namespace Galmevan.BeeKit.Business
             }
         }
 
-        public event System.EventHandler<SolutionUpgratedEventArgs> Upgrated;
+        public event System.EventHandler<SolutionUpgradedEventArgs> Upgraded;
 
-        private void OnUpgrated(SolutionUpgratedEventArgs e)
+        private void OnUpgraded(SolutionUpgradedEventArgs e)
         {
-            if (Upgrated != null)
+            if (Upgraded != null)
             {
-                Upgrated(this, e);
+                Upgraded(this, e);
             }
         }
         #endregion
@@ -392,8 +392,8 @@ namespace Galmevan.BeeKit.Business
 			// are disposed and no longer in the list.
 			Deserialize();
 			
-			SolutionUpgratedEventArgs args = new SolutionUpgratedEventArgs(upgradeFileInfo.FromVersion.VersionString,upgradeFileInfo.ToVersion.VersionString,true);
-			OnUpgrated(args);                            
+			SolutionUpgradedEventArgs args = new SolutionUpgradedEventArgs(upgradeFileInfo.FromVersion.VersionString,upgradeFileInfo.ToVersion.VersionString,true);
+			OnUpgraded(args);                            
 
 			// The upgraded content exists only in memory until it is saved.
 			IsDirty = true;
