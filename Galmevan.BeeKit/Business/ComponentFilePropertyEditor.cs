@@ -179,7 +179,7 @@ namespace Galmevan.BeeKit.Business
                             {
                                 if (updateProject)
                                 {
-                                    ((ComponentPropertyBase)p).Reset();
+                                    p.Reset();
                                 }
                                 OnInvalidValue(new InvalidValueEventArgs(
                                     p, importedValue, FileHandler.DestinationFilename));
