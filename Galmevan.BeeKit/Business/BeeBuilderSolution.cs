@@ -219,8 +219,7 @@ namespace Galmevan.BeeKit.Business
             }
 
             XmlLoader loader = new XmlLoader();
-            XmlDocument xml = loader.LoadDocument(solutionFile, schemaCache);
-            return xml;
+            return loader.LoadDocument(solutionFile, schemaCache);
         }
 
         /// <summary>
@@ -316,9 +315,7 @@ namespace Galmevan.BeeKit.Business
 			}
 			
 			// Create an instance of the solution class
-			BeeBuilderSolution solution = new BeeBuilderSolution(codeBase, solutionFile);
-
-			return solution;            
+			return new BeeBuilderSolution(codeBase, solutionFile);
 		}
 
 		public static GalmevanVersion RetrieveCodeBaseVersion(string solutionFile)
@@ -330,7 +327,7 @@ namespace Galmevan.BeeKit.Business
 				// version.
 				doc.XmlResolver = null;
 				doc.Load(solutionFile);
-				return new GalmevanVersion(doc.DocumentElement.Attributes["codebaseVersion"].Value.ToString());
+				return new GalmevanVersion(doc.DocumentElement.Attributes["codebaseVersion"].Value);
 			}
 			catch (Exception e)
 			{
@@ -392,8 +389,7 @@ namespace Galmevan.BeeKit.Business
 			// are disposed and no longer in the list.
 			Deserialize();
 			
-			SolutionUpgradedEventArgs args = new SolutionUpgradedEventArgs(upgradeFileInfo.FromVersion.VersionString,upgradeFileInfo.ToVersion.VersionString,true);
-			OnUpgraded(args);                            
+			OnUpgraded(new SolutionUpgradedEventArgs(upgradeFileInfo.FromVersion.VersionString,upgradeFileInfo.ToVersion.VersionString,true));
 
 			// The upgraded content exists only in memory until it is saved.
 			IsDirty = true;
