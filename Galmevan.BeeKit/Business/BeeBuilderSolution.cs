@@ -239,7 +239,7 @@ namespace Galmevan.BeeKit.Business
                 _descriptionElement = (XmlElement)rootNode.SelectSingleNode("./ns:description", nsmgr);
                 // The wizard attribute is optional; WizardName returns an empty string when it is
                 // absent.
-                _wizardName = rootNode.Attributes["wizard"];
+                _wizardAttribute = rootNode.Attributes["wizard"];
 
                 // Cleared because Deserialize also runs after Upgrade on the replaced document.
                 // Without this the project list would keep entries from the old document, which
@@ -504,14 +504,14 @@ namespace Galmevan.BeeKit.Business
 		{
 			get
 			{
-				if (_wizardName == null)
+				if (_wizardAttribute == null)
 				{
 					return "";
 				}
-				return _wizardName.Value;
+				return _wizardAttribute.Value;
 			}
 		}
-		private XmlAttribute _wizardName;
+		private XmlAttribute _wizardAttribute;
         
 		public bool IsDirty
 		{
