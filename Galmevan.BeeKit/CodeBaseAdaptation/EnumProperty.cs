@@ -335,9 +335,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
         {
             get
             {
-                // The cast requires the wrapped property to implement IRegularExpression; if it
-                // does not, this getter throws.
-                return ((IRegularExpression)_property).Options;
+                return _property.Options;
             }
         }
 
@@ -348,9 +346,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
         {
             get
             {
-                // This uses the same cast as Options, so both must come from the same wrapped
-                // object.
-                return ((IRegularExpression)_property).Expression;
+                return _property.Expression;
             }
         }
         #endregion

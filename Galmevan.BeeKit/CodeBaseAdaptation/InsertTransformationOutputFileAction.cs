@@ -53,7 +53,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
         {
             // The stylesheet path is resolved against the component's directory, just like a
             // file's source path.
-            StyleSheet = Path.Combine(ComponentFile.Component.DirectoryPath, (string)actionElement.Attributes["stylesheet"].Value);
+            StyleSheet = Path.Combine(ComponentFile.Component.DirectoryPath, actionElement.Attributes["stylesheet"].Value);
 
             // The regExLib child element and its name and param1 attributes are required; if one
             // is missing, the code below throws a NullReferenceException.
