@@ -105,8 +105,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
         /// <param name="namespaceManager">The namespace manager for XML handling.</param>
         private void AddFileProperty(XmlElement propertyElement, XmlNamespaceManager namespaceManager)
         {
-            IProperty componentProperty = ComponentPropertyBase.Create(Component, this, propertyElement, namespaceManager);
-            AddProperty(componentProperty);
+            AddProperty(ComponentPropertyBase.Create(Component, this, propertyElement, namespaceManager));
         }
 
         /// <summary>
@@ -116,9 +115,8 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
         /// <param name="namespaceManager">The namespace manager for XML handling.</param>
         private void AddFileAction(XmlElement actionElement, XmlNamespaceManager namespaceManager)
         {
-            FileActionBase fileAction = FileActionBase.Create(this, actionElement, namespaceManager);
             // Actions are kept in document order, which FileActions also exposes.
-            _fileActions.Add(fileAction);
+            _fileActions.Add(FileActionBase.Create(this, actionElement, namespaceManager));
         }
 
         /// <summary>

@@ -127,8 +127,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
             XmlDocument componentDocument = new XmlDocument();
             // The component XML is deep-copied into a new document so the transformation cannot
             // alter the component's own tree.
-            XmlNode clonedXmlNode = componentDocument.ImportNode(ComponentFile.Component.ComponentXml.CloneNode(true), true);
-            componentDocument.AppendChild(clonedXmlNode);
+            componentDocument.AppendChild(componentDocument.ImportNode(ComponentFile.Component.ComponentXml.CloneNode(true), true));
 
             StringBuilder transformedXmlBuilder = new StringBuilder();
             using (StringWriter writer = new StringWriter(transformedXmlBuilder))
