@@ -104,7 +104,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
 
         #endregion
 
-        #region IValidatingClient Members
+        #region Validation
 
         /// <summary>
         /// Raised when validation is starting.
@@ -178,7 +178,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation
         #endregion
 
         /// <summary>
-        /// Forwards the <see cref="ValueProperty"/> <see cref="IPropertyContainer.PropertyElement"/> property.
+        /// Forwards the <see cref="ValueProperty"/> <see cref="ComponentPropertyBase.PropertyElement"/> property.
         /// </summary>
         public System.Xml.XmlElement PropertyElement
         {

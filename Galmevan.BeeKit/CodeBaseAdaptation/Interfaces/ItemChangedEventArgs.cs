@@ -19,7 +19,7 @@ namespace Galmevan.BeeKit.CodeBaseAdaptation.Interfaces
         /// <param name="item">The object to set the event argument <see cref="Item"/> to.</param>
         public ItemChangedEventArgs(object item)
         {
-            // The item may be null; the shown code passes in the event sender.
+            // The item may be null; a component file passes in the sender of the change event.
             _item = item;
         }
 
