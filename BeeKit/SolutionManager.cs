@@ -104,7 +104,7 @@ namespace Galmevan.BeeKit.Windows
         /// <summary>
         /// The recent list is trimmed from the end to this many entries after each insert.
         /// </summary>
-        private const int MaxRecentSoultionFilesCount = 10;
+        private const int MaxRecentSolutionFilesCount = 10;
 
         /// <summary>
         /// Moves the file to the top of the list, matching entries case-insensitively as Windows
@@ -113,26 +113,26 @@ namespace Galmevan.BeeKit.Windows
         /// </summary>
         public void AddRecentSolutionFile(string solutionFile)
         {
-            String sameSolutionEntery = "";
+            String sameSolutionEntry = "";
 
             foreach (string item in RecentSolutionFiles)
             {
                 if (item.ToLower().Equals(solutionFile.ToLower()))
                 {
-                    sameSolutionEntery = item;
+                    sameSolutionEntry = item;
                 }
             }
-            if (sameSolutionEntery.Length > 0)
+            if (sameSolutionEntry.Length > 0)
             {
                 //empty existing entry and move to top of list
-                RecentSolutionFiles.Remove(sameSolutionEntery);
+                RecentSolutionFiles.Remove(sameSolutionEntry);
             }
 
             // Inserting before trimming means that with 10 entries and a new file, the oldest (the
             // 11th) is dropped.
             RecentSolutionFiles.Insert(0, solutionFile);
 
-            while (RecentSolutionFiles.Count > MaxRecentSoultionFilesCount)
+            while (RecentSolutionFiles.Count > MaxRecentSolutionFilesCount)
             {
                 RecentSolutionFiles.RemoveAt(RecentSolutionFiles.Count - 1);
             }
