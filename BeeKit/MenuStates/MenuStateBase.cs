@@ -20,7 +20,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
         /// </summary>
         protected abstract IList<ToolStripItemHandlerBase> ToolStripItems
         {
-            // Inheriting states return the handlers to enable; ActiveMenues wraps this list, so it
+            // Inheriting states return the handlers to enable; ActiveMenus wraps this list, so it
             // must not be null.
             get;
         }
@@ -124,7 +124,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
         /// <summary>
         /// Returns the active MenuStates
         /// </summary>
-        public ReadOnlyCollection<ToolStripItemHandlerBase> ActiveMenues
+        public ReadOnlyCollection<ToolStripItemHandlerBase> ActiveMenus
         {
             get
             {

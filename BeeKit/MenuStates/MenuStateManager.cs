@@ -55,12 +55,12 @@ namespace Galmevan.BeeKit.Windows.MenuStates
             // Items active in the new state but not in the old one are enabled, and items active
             // only in the old state are disabled, so items shared by both keep their current
             // setting.
-            Collection<ToolStripItemHandlerBase> enables = Substract(newState.ActiveMenues, oldState.ActiveMenues);
+            Collection<ToolStripItemHandlerBase> enables = Subtract(newState.ActiveMenus, oldState.ActiveMenus);
             foreach (ToolStripItemHandlerBase en in enables)
             {
                 en.Enabled = true;
             }
-            Collection<ToolStripItemHandlerBase> disables = Substract(oldState.ActiveMenues, newState.ActiveMenues);
+            Collection<ToolStripItemHandlerBase> disables = Subtract(oldState.ActiveMenus, newState.ActiveMenus);
             foreach (ToolStripItemHandlerBase dis in disables)
             {
                 dis.Enabled = false;
@@ -74,7 +74,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
         /// Returns the items of the first list that are missing from the second. A null first list
         /// returns a copy of the second, and a null second list returns an empty list.
         /// </summary>
-        private Collection<ToolStripItemHandlerBase> Substract(ReadOnlyCollection<ToolStripItemHandlerBase> itemCollection1,
+        private Collection<ToolStripItemHandlerBase> Subtract(ReadOnlyCollection<ToolStripItemHandlerBase> itemCollection1,
                                                                ReadOnlyCollection<ToolStripItemHandlerBase> itemCollection2)
         { 
             Collection<ToolStripItemHandlerBase> ret;

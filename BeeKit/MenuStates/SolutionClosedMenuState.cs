@@ -38,10 +38,10 @@ namespace Galmevan.BeeKit.Windows.MenuStates
         {
             get
             {
-                return _intance;
+                return _instance;
             }
         }
 
-        private static SolutionClosedMenuState _intance = new SolutionClosedMenuState();
+        private static SolutionClosedMenuState _instance = new SolutionClosedMenuState();
     }
 }

@@ -23,7 +23,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
             /// Created once when the type is first used, so the handlers are added to
             /// ToolStripItems only once.
             /// </summary>
-            static SolutionFocus _intance = new SolutionFocus();
+            static SolutionFocus _instance = new SolutionFocus();
             private readonly ContextMenuStrip _contextMenuStrip = new ContextMenuStrip();
 
             /// <summary>
@@ -67,7 +67,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
 
             public static SolutionFocus Instance
             {
-                get { return _intance; }
+                get { return _instance; }
             }
 
             public override ContextMenuStrip ContextMenu
@@ -105,7 +105,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
         /// </summary>
         public class ProjectFocus : SolutionExploreMenuState
         {
-            static ProjectFocus _intance = new ProjectFocus();
+            static ProjectFocus _instance = new ProjectFocus();
             private readonly ContextMenuStrip _contextMenuStrip = new ContextMenuStrip();
 
             /// <summary>
@@ -144,7 +144,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
 
             public static ProjectFocus Instance
             {
-                get { return _intance; }
+                get { return _instance; }
             }
 
             public override ContextMenuStrip ContextMenu
@@ -178,7 +178,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
         /// </summary>
         public class ComponentFocus : SolutionExploreMenuState
         {
-            static ComponentFocus _intance = new ComponentFocus();
+            static ComponentFocus _instance = new ComponentFocus();
             private ContextMenuStrip _contextMenuStrip = new ContextMenuStrip();
 
             /// <summary>
@@ -240,7 +240,7 @@ namespace Galmevan.BeeKit.Windows.MenuStates
 
             public static ComponentFocus Instance
             {
-                get { return _intance; }
+                get { return _instance; }
             }
 
             public override ContextMenuStrip ContextMenu
