@@ -17,7 +17,7 @@ namespace Galmevan.BeeKit.Windows.Properties
         /// This marker value stands for the user's documents folder. Getters turn it into the real
         /// path. Any other stored value is returned as it is.
         /// </summary>
-        const string _myDocumnets = "MyDocuments";
+        const string _myDocuments = "MyDocuments";
 
         DirectoryPathsHelper() { }
 
@@ -31,7 +31,7 @@ namespace Galmevan.BeeKit.Windows.Properties
         {
             get
             {
-                if (Settings.SolutionDirectory == _myDocumnets)
+                if (Settings.SolutionDirectory == _myDocuments)
                 {
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 }
@@ -52,14 +52,14 @@ namespace Galmevan.BeeKit.Windows.Properties
         /// </summary>
         internal string         MyDocuments
         {
-            get { return _myDocumnets; }
+            get { return _myDocuments; }
         }
 
         internal string          DefaultSolutionDirectory
         {
             get
             {
-                if (Settings.DefaultSolutionDirectory == _myDocumnets)
+                if (Settings.DefaultSolutionDirectory == _myDocuments)
                 {
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 }
@@ -77,7 +77,7 @@ namespace Galmevan.BeeKit.Windows.Properties
         {
             get
             {
-                if (this.Settings.LastImportProject == _myDocumnets)
+                if (this.Settings.LastImportProject == _myDocuments)
                 {
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 }
@@ -95,7 +95,7 @@ namespace Galmevan.BeeKit.Windows.Properties
         {
             get
             {
-                if (Settings.ExportDirectory == _myDocumnets)
+                if (Settings.ExportDirectory == _myDocuments)
                 {
                     return Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 }
