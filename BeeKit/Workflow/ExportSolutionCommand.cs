@@ -31,7 +31,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
             bool validationSuccess = true;
             if (!SolutionManager.Instance.Solution.Validate())
             {
-                validationSuccess = (int)DialogResult.Yes == (int)UserMessage.Warning(Resources.MsgQuestionSolutionValidationFailedContinueExport, SolutionManager.Instance.Solution.Name);
+                validationSuccess = DialogResult.Yes == UserMessage.Warning(Resources.MsgQuestionSolutionValidationFailedContinueExport, SolutionManager.Instance.Solution.Name);
             }
 
             if (validationSuccess)
