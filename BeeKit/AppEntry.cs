@@ -70,13 +70,12 @@ namespace Galmevan.BeeKit.Windows
 
                 objMainForm = new MainForm(options);
                 Application.Run(objMainForm);
-                // The exit codes match ExecutionResult: 0 is Ok, 1 is Exception.
-                return 0;
+                return (int)ExecutionResult.Ok;
             }
             catch (Exception ex)
             {
                 HandleApplicationException(ex);
-                return 1;
+                return (int)ExecutionResult.Exception;
             }
         }
 
