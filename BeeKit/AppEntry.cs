@@ -32,8 +32,7 @@ namespace Galmevan.BeeKit.Windows
         [STAThread]
         public static int Main(string[] arguments)
         {
-            CommandLineOptions  options = new CommandLineOptions(arguments);
-            return Run(options);
+            return Run(new CommandLineOptions(arguments));
         }
 
         public static int Run(CommandLineOptions options)
@@ -51,8 +50,7 @@ namespace Galmevan.BeeKit.Windows
                     {
                         // false ignores the user's overrides of regional settings. An unknown
                         // culture name throws, is caught, and the default UI culture stays.
-                        System.Globalization.CultureInfo cInfo = new System.Globalization.CultureInfo(cultureInfo, false);
-                        System.Threading.Thread.CurrentThread.CurrentUICulture = cInfo;
+                        System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(cultureInfo, false);
                     }
                     catch (Exception)
                     {

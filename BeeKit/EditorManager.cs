@@ -68,8 +68,7 @@ namespace Galmevan.BeeKit.Windows
             // first editor with a given name is kept, so a code base editor wins over an
             // application one of the same name.
             loadExternalEditors(codebaseFolder + "\\Editors");
-            string app_Folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            loadExternalEditors(app_Folder);
+            loadExternalEditors(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
 		}
 
 

@@ -45,10 +45,9 @@ namespace Galmevan.BeeKit.Windows
             //load external wizards from codebase folder
             loadExternalWizards(codebaseFolder + "\\" + "Wizards");
             //load external wizards from exe folder
-            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             // The codebase folder is scanned first, so on a name clash its wizard wins over one in
             // the exe folder, because the first name added is kept.
-            loadExternalWizards(path);
+            loadExternalWizards(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
         }
 
         private void loadExternalWizards(string folder)

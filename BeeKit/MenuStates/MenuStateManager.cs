@@ -81,14 +81,12 @@ namespace Galmevan.BeeKit.Windows.MenuStates
 
             if (itemCollection1 == null)
             {
-                ret = new Collection<ToolStripItemHandlerBase>(itemCollection2);
-                return ret;
+                return new Collection<ToolStripItemHandlerBase>(itemCollection2);
             }
 
             if ( itemCollection2== null )
             {
-                ret = new Collection<ToolStripItemHandlerBase>();
-                return ret;
+                return new Collection<ToolStripItemHandlerBase>();
             }
 
             ret = new Collection<ToolStripItemHandlerBase>();

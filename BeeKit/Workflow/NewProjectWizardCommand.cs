@@ -394,8 +394,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
 
         public bool Execute()
         {
-            BeeBuilderProject selectedProject = SolutionManager.Instance.SolutionExplore.GetSelectedProject();
-            ProjectPropertiesDialog ppd = new ProjectPropertiesDialog(selectedProject);
+            ProjectPropertiesDialog ppd = new ProjectPropertiesDialog(SolutionManager.Instance.SolutionExplore.GetSelectedProject());
             DialogResult dr = ppd.ShowDialog();
             // Returns true only when the user confirms the properties dialog.
             if (dr == DialogResult.OK)

@@ -183,9 +183,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
         {
             OpenFileDialog dialog = new OpenFileDialog();
 
-            string initialPath = DirectoryPathsHelper.Instance.SolutionDirectory;
-
-            dialog.InitialDirectory = initialPath;
+            dialog.InitialDirectory = DirectoryPathsHelper.Instance.SolutionDirectory;
             dialog.Filter = String.Format(GetFileBrowserFilter(), GetFileExtension());
             dialog.FilterIndex = 1;
             dialog.RestoreDirectory = true;

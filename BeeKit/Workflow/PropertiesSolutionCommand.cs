@@ -17,8 +17,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
         /// </summary>
         public bool Execute()
         {
-            BeeBuilderSolution solution = SolutionManager.Instance.Solution;
-            SolutionPropertyDialog dlg = new SolutionPropertyDialog(solution);
+            SolutionPropertyDialog dlg = new SolutionPropertyDialog(SolutionManager.Instance.Solution);
             System.Windows.Forms.DialogResult result = dlg.ShowDialog();
             dlg.Dispose();
             if (result == System.Windows.Forms.DialogResult.OK)

@@ -17,9 +17,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
         {
             SaveFileDialog dialog = new SaveFileDialog();
 
-            string initialPath = Path.GetDirectoryName(SolutionManager.Instance.Solution.FullFilename);
-
-            dialog.InitialDirectory = initialPath;
+            dialog.InitialDirectory = Path.GetDirectoryName(SolutionManager.Instance.Solution.FullFilename);
             dialog.Filter = String.Format(Resources.GuiSolutionFileBrowseFilter, Resources.GuiSolutionFileExtension);
             dialog.FilterIndex = 1;
             dialog.RestoreDirectory = true;

@@ -45,8 +45,7 @@ namespace Galmevan.BeeKit.Windows.Workflow
                     ExportedSolutionUpgrader upgrader = wizard.Upgrader;
                     upgrader.Upgrade();
                     // Open the solution
-                    BeeBuilderSolution newSolution = BeeBuilderSolution.Open(upgrader.UpgradedSolutionFilename);
-                    SolutionManager.Instance.Solution = newSolution;
+                    SolutionManager.Instance.Solution = BeeBuilderSolution.Open(upgrader.UpgradedSolutionFilename);
                     MenuStates.MenuStateManager.Instance.State.SolutionOpened();   
                 }
                 wizard.Dispose();

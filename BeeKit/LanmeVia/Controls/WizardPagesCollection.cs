@@ -30,8 +30,7 @@ namespace LanmeVia.Controls
 
         public int Add(WizardPage value)
         {
-            int index = List.Add(value);
-            return index;
+            return List.Add(value);
         }
 
         public void AddRange(WizardPage[] pages)
