@@ -19,7 +19,7 @@ namespace Galmevan.BeeKit.Windows.Forms
     /// </summary>
     public class ExportSolutionDialog : Galmevan.BeeKit.Windows.Forms.DialogBase
     {
-        private bool _exportFinnished = false;
+        private bool _exportFinished = false;
         private bool _exportCanceled = false;
         private bool _exportRunning = false;
         private bool _OkButtonPressed = false;
@@ -44,7 +44,7 @@ namespace Galmevan.BeeKit.Windows.Forms
         {
             // Only a close that follows OK and comes before the export finished does any work.
             // Cancel, or a close after the export, passes straight through.
-            if (_OkButtonPressed && !_exportFinnished)
+            if (_OkButtonPressed && !_exportFinished)
             {
                 // First: Check if there are other and checked projects that are already existing. If these
                 //        typoical projects existing then most probably the Export dialog is used for migration
@@ -126,7 +126,7 @@ namespace Galmevan.BeeKit.Windows.Forms
                     }
                     exportWorker.RunWorkerAsync(parameters);
                     // Keeps the form open during the export. The Close call on completion passes
-                    // because _exportFinnished is then true.
+                    // because _exportFinished is then true.
                     e.Cancel = true;
                     // Setting this after RunWorkerAsync is enough: RunWorkerCompleted is posted to
                     // this UI thread and cannot run before this handler returns.
@@ -261,7 +261,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             // closing.
             if (!_exportCanceled)
             {
-                _exportFinnished = true;
+                _exportFinished = true;
                 _exportRunning = false;
                 this.Close();
 
