@@ -286,7 +286,7 @@ namespace Galmevan.BeeKit.Windows.Forms
         /// text coloured red or black. Level 0 gives 3 spaces and level 2 gives 9. Only the text is
         /// coloured; the indent keeps the colour from before.
         /// </summary>
-        private void AppendLine(string p, bool error, int indentLevel)
+        private void AppendLine(string line, bool error, int indentLevel)
         {
             // Focus is taken before scrolling, because a RichTextBox without focus may not scroll
             // to the caret.
@@ -303,14 +303,14 @@ namespace Galmevan.BeeKit.Windows.Forms
             // Set the text at the end of the text
             this.OutputTextBox.SelectionStart = this.OutputTextBox.Text.Length;
             // Append the text
-            this.OutputTextBox.AppendText(p);
+            this.OutputTextBox.AppendText(line);
 
             // Set the text color
-            this.OutputTextBox.SelectionStart = this.OutputTextBox.Text.Length - p.Length;
+            this.OutputTextBox.SelectionStart = this.OutputTextBox.Text.Length - line.Length;
             // The selection covers only the appended text, computed back from the end as
-            // Text.Length - p.Length. This relies on Text.Length matching the positions AppendText
+            // Text.Length - line.Length. This relies on Text.Length matching the positions AppendText
             // produced.
-            this.OutputTextBox.SelectionLength = p.Length;
+            this.OutputTextBox.SelectionLength = line.Length;
             if (error)
                 this.OutputTextBox.SelectionColor = System.Drawing.Color.Red;
             else

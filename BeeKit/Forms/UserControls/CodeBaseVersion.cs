@@ -119,15 +119,15 @@ namespace Galmevan.BeeKit.Windows.Forms.UserControls
 
         private void ButtonCodeBaseVersion_Click(object sender, EventArgs e)
         {         
-            SelectCodeBaseVersionDialog scbvd = new SelectCodeBaseVersionDialog();
-            DialogResult result = scbvd.ShowDialog();
+            SelectCodeBaseVersionDialog dialog = new SelectCodeBaseVersionDialog();
+            DialogResult result = dialog.ShowDialog();
             
             // Cancelling the dialog keeps the current selection.
             if (result == DialogResult.OK)
             {
-                CodeBaseInfo = scbvd.SelectedCodeBaseInfo;
+                CodeBaseInfo = dialog.SelectedCodeBaseInfo;
             }
-            scbvd.Dispose();
+            dialog.Dispose();
         }
 
         protected virtual void OnCodeVersionChanged() 
