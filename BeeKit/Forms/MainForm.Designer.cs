@@ -226,7 +226,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             this.groupBoxRecentSolutions.ForeColor = System.Drawing.SystemColors.WindowText;
             this.groupBoxRecentSolutions.Name = "groupBoxRecentSolutions";
             this.groupBoxRecentSolutions.TabStop = false;
-            this.groupBoxRecentSolutions.Paint += new System.Windows.Forms.PaintEventHandler(this.splitContainerStartPage_Paint);
+            this.groupBoxRecentSolutions.Paint += new System.Windows.Forms.PaintEventHandler(this.groupBoxStartPage_Paint);
             // 
             // listViewRecentSolutions
             // 
@@ -285,7 +285,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             this.groupBoxGettingStarted.ForeColor = System.Drawing.SystemColors.WindowText;
             this.groupBoxGettingStarted.Name = "groupBoxGettingStarted";
             this.groupBoxGettingStarted.TabStop = false;
-            this.groupBoxGettingStarted.Paint += new System.Windows.Forms.PaintEventHandler(this.splitContainerStartPage_Paint);
+            this.groupBoxGettingStarted.Paint += new System.Windows.Forms.PaintEventHandler(this.groupBoxStartPage_Paint);
             // 
             // webBrowserGettingStarted
             // 

@@ -474,7 +474,7 @@ namespace Galmevan.BeeKit.Windows.Forms
             return path;
         }
 
-        private void splitContainerStartPage_Paint(object sender, PaintEventArgs e)
+        private void groupBoxStartPage_Paint(object sender, PaintEventArgs e)
         {
             splitContainerStartPage_Panel2_Paint(sender, e);
             // The sender must be a GroupBox. Both start-page group boxes are wired to this

@@ -40,8 +40,8 @@ namespace Galmevan.BeeKit.Windows.Forms
             ContextMenuPropertyGrid.MenuItems.Add(MenuItemReset);
             PropertyGrid.ContextMenu                        = ContextMenuPropertyGrid;
             ContextMenuPropertyGrid.Popup                   += ContextMenuPropertyGrid_Popup;
-            PropertyBag.PropertyValueRequested              += PropertyTable_GetValue;
-            PropertyBag.PropertyValueChanging               += PropertyTable_SetValue;
+            PropertyBag.PropertyValueRequested              += PropertyBag_PropertyValueRequested;
+            PropertyBag.PropertyValueChanging               += PropertyBag_PropertyValueChanging;
 
             SolutionManager.Instance.SolutionExplore.ComponentEnter += SolutionExplore_ComponentEnter;
             SolutionManager.Instance.SolutionExplore.ComponentLeave += SolutionExplore_ComponentLeave;
@@ -106,13 +106,13 @@ namespace Galmevan.BeeKit.Windows.Forms
             }
         }
 
-        private void PropertyTable_SetValue     (object sender, PropertySpecEventArgs e)
+        private void PropertyBag_PropertyValueChanging(object sender, PropertySpecEventArgs e)
         {
             // Failures reach the grid as BaseApplicationException, which carries only a message.
             ComponentPropertyHelper.SetPropertyValue((IProperty)e.Property.Tag, e.Value);
         }
 
-        private void PropertyTable_GetValue     (object sender, PropertySpecEventArgs e)
+        private void PropertyBag_PropertyValueRequested(object sender, PropertySpecEventArgs e)
         {
             e.Value     = ComponentPropertyHelper.GetPropertyValue((IProperty)e.Property.Tag);
         }
