@@ -289,10 +289,7 @@ namespace Galmevan.BeeKit.Windows.Forms
                 return;
             }
             // else
-            string message = String.Format(Galmevan.BeeKit.Windows.Properties.Resources.MsgDirectoryExistsOverride, e.Directory);
-            DialogResult dr = UserMessage.Warning(message);
-
-            if (dr == DialogResult.Yes)
+            if (UserMessage.Warning(String.Format(Galmevan.BeeKit.Windows.Properties.Resources.MsgDirectoryExistsOverride, e.Directory)) == DialogResult.Yes)
             {
                 e.Overwrite = true;
             }

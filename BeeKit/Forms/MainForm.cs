@@ -317,7 +317,7 @@ namespace Galmevan.BeeKit.Windows.Forms
                     foreach (MenuItemCommandPair mici in htm.MenuItemCommandPairs)
                     {
                         toolsToolStripMenuItem.DropDownItems.Add(mici.MenuItem);
-                        ToolStripItemHandlers.HelperToolHandler tsih = new ToolStripItemHandlers.HelperToolHandler(mici.MenuItem, mici.Command);
+                        new ToolStripItemHandlers.HelperToolHandler(mici.MenuItem, mici.Command);
                     }
                 }
                 else

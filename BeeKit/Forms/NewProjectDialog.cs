@@ -276,12 +276,10 @@ namespace Galmevan.BeeKit.Windows.Forms
                     }
                     else
                     {
-                        FileInfo fi = new FileInfo(FilePath);
-                        if (fi.Exists)
+                        if (new FileInfo(FilePath).Exists)
                         {
                             //ask for overwrite
-                            DialogResult dr = UserMessage.Warning(String.Format(Resources.MsgFileExistsOverride, textBoxSolutionName.Text));
-                            if (dr != DialogResult.Yes)
+                            if (UserMessage.Warning(String.Format(Resources.MsgFileExistsOverride, textBoxSolutionName.Text)) != DialogResult.Yes)
                             {
                                 e.Cancel = true;
                             }

@@ -302,8 +302,7 @@ namespace Galmevan.BeeKit.Windows.Forms
                 {
                     // Only the message of the innermost exception is kept. The outer wrappers are
                     // dropped.
-                    string msg    = ex.GetBaseException().Message;
-                    throw new BaseApplicationException(msg);
+                    throw new BaseApplicationException(ex.GetBaseException().Message);
                 }
             }
 
