@@ -411,9 +411,9 @@ namespace Galmevan.BeeKit.Windows.Forms
         public class ExportParameters
         {
             private readonly List<BeeBuilderProject> _projects = new List<BeeBuilderProject>();
-            public void AddProject(BeeBuilderProject bbp)
+            public void AddProject(BeeBuilderProject project)
             {
-                _projects.Add(bbp);
+                _projects.Add(project);
             }
 
             public ReadOnlyCollection<BeeBuilderProject> Projects

@@ -313,11 +313,11 @@ namespace Galmevan.BeeKit.Windows.Forms
                 Options.Parse();
                 if (Options.EnableTools)
                 {
-                    HelperToolsMenu htm = new HelperToolsMenu();
-                    foreach (MenuItemCommandPair mici in htm.MenuItemCommandPairs)
+                    HelperToolsMenu helperToolsMenu = new HelperToolsMenu();
+                    foreach (MenuItemCommandPair pair in helperToolsMenu.MenuItemCommandPairs)
                     {
-                        toolsToolStripMenuItem.DropDownItems.Add(mici.MenuItem);
-                        new ToolStripItemHandlers.HelperToolHandler(mici.MenuItem, mici.Command);
+                        toolsToolStripMenuItem.DropDownItems.Add(pair.MenuItem);
+                        new ToolStripItemHandlers.HelperToolHandler(pair.MenuItem, pair.Command);
                     }
                 }
                 else

@@ -130,7 +130,7 @@ namespace Galmevan.BeeKit.Windows.Forms.UserControls
             dialog.Dispose();
         }
 
-        protected virtual void OnCodeVersionChanged() 
+        protected virtual void OnCodeBaseVersionChanged() 
         {
             UpdateLabel();
             if (_codeBaseVersionChanged != null) {
@@ -161,7 +161,7 @@ namespace Galmevan.BeeKit.Windows.Forms.UserControls
                 {
                     _codeBaseInfo = value;
                     UpdateLabel();
-                    OnCodeVersionChanged();
+                    OnCodeBaseVersionChanged();
                 }
             }
         }
